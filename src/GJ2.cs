@@ -1,0 +1,75 @@
+using UnityEngine;
+/// <summary>
+/// Attack orb with 1 HP. While NpcWhiteKnight.Hiting1 holds, it fires FasheGJ after a random delay.
+/// It bursts without firing when hit or once Hiting1 turns false.
+/// </summary>
+public class GJ2 : MonoBehaviour
+{
+   
+    private int HP = 1;
+    public GameObject HPxianshi;
+    private float GJtimer;
+    private float GJtemp;
+    public GameObject FasheGJ;
+    public GameObject baozha;
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Integer Range yields 1, 2 or 3 and is redrawn every frame, so firing waits at least 1 s
+        // and happens no later than 3 s.
+        GJtemp = Random.Range(1, 4);
+        if ((GJtimer += Time.deltaTime) >= GJtemp && HP > 0 && NpcWhiteKnight.Hiting1)
+        {
+            Instantiate(FasheGJ, transform.position, transform.rotation);
+            Instantiate(baozha, transform.position, transform.rotation);
+            // Both exits clear NpcWhiteKnight.GJ2, so the flag is released whichever way the orb
+            // ends.
+            NpcWhiteKnight.GJ2 = false;
+            Destroy(gameObject);
+        }
+        if (HP <= 0 || NpcWhiteKnight.Hiting1 == false)
+        {
+            Instantiate(baozha, transform.position, transform.rotation);
+            NpcWhiteKnight.GJ2 = false;
+            Destroy(gameObject);
+        }
+    }
+    void OnTriggerEnter(Collider other)
+    {
+        // A single tagged hit takes the only HP point; the HP check stops further triggers in that
+        // frame from counting.
+        if (other.gameObject.tag == "HitPt" && HP > 0)
+        {
+
+            HP = HP - 1;
+            HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0f, 0f);
+            HPxianshi.GetComponent<TextMesh>().text = "-1";
+            Instantiate(HPxianshi, transform.position, Quaternion.identity);
+        }
+        if (other.gameObject.tag == "HitJN1" && HP > 0)
+        {
+
+            HP = HP - 1;
+            HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0f, 0f);
+            HPxianshi.GetComponent<TextMesh>().text = "-1";
+            Instantiate(HPxianshi, transform.position, Quaternion.identity);
+        }
+        if (other.gameObject.tag == "HitJN2" && HP > 0)
+        {
+
+            HP = HP - 1;
+            HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0f, 0f);
+            HPxianshi.GetComponent<TextMesh>().text = "-1";
+            Instantiate(HPxianshi, transform.position, Quaternion.identity);
+        }
+        if (other.gameObject.tag == "HitJN3" && HP > 0)
+        {
+
+            HP = HP - 1;
+            HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0f, 0f);
+            HPxianshi.GetComponent<TextMesh>().text = "-1";
+            Instantiate(HPxianshi, transform.position, Quaternion.identity);
+        }
+    }
+}
