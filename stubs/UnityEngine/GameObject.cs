@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: a game object is a named, tagged list of components.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -31,9 +31,13 @@ namespace UnityEngine
             return null;
         }
 
-        public T AddComponent<T>() where T : Component, new()
+        public T[] GetComponents<T>() where T : Component => components.OfType<T>().Where(c => !c.destroyed).ToArray();
+
+        public T AddComponent<T>() where T : Component, new() => (T)AddComponent(typeof(T));
+
+        public Component AddComponent(Type type)
         {
-            T c = new T();
+            var c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             components.Add(c);
             return c;
