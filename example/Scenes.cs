@@ -133,7 +133,7 @@ public static class Scenes
     /// <summary>An object carrying the game's scripts, with a Rigidbody and a BoxCollider, its fields filled.</summary>
     public static GameObject Carrier(string name, Type[] scripts)
     {
-        var go = new GameObject(name);
+        GameObject go = Placeholder(name);
         go.AddComponent<Rigidbody>();
         go.AddComponent<BoxCollider>();
         foreach (Type t in scripts) go.AddComponent(t);
