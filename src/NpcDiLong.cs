@@ -144,7 +144,7 @@ public class NpcDiLong : MonoBehaviour
                 }
             }
 
-            if (Gj >= Player.HitRate)
+            if (Gj > Player.HitRate)
             {
                 HPxianshi.GetComponent<TextMesh>().color = new Color(0, 0.8f, 1);
                 HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
@@ -178,7 +178,7 @@ public class NpcDiLong : MonoBehaviour
                 }
             }
 
-            if (Gj >= Player.HitRate)
+            if (Gj > Player.HitRate)
             {
                 HPxianshi.GetComponent<TextMesh>().color = new Color(0, 0.8f, 1);
                 HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
@@ -217,7 +217,7 @@ public class NpcDiLong : MonoBehaviour
                 }
             }
 
-            if (Gj >= Player.HitRate)
+            if (Gj > Player.HitRate)
             {
                 HPxianshi.GetComponent<TextMesh>().color = new Color(0, 0.8f, 1);
                 HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
@@ -258,7 +258,7 @@ public class NpcDiLong : MonoBehaviour
                 }
             }
 
-            if (Gj >= Player.HitRate)
+            if (Gj > Player.HitRate)
             {
                 HPxianshi.GetComponent<TextMesh>().color = new Color(0, 0.8f, 1);
                 HPxianshi.GetComponent<TextMesh>().text = "Miss!!";

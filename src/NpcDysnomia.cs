@@ -148,7 +148,7 @@ public class NpcDysnomia : MonoBehaviour
                 }
             }
 
-            if (Gj >= Player.HitRate)
+            if (Gj > Player.HitRate)
             {
                 HPxianshi.GetComponent<TextMesh>().color = new Color(0, 0.8f, 1);
                 HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
@@ -184,7 +184,7 @@ public class NpcDysnomia : MonoBehaviour
                 }
             }
 
-            if (Gj >= Player.HitRate)
+            if (Gj > Player.HitRate)
             {
                 HPxianshi.GetComponent<TextMesh>().color = new Color(0, 0.8f, 1);
                 HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
@@ -223,7 +223,7 @@ public class NpcDysnomia : MonoBehaviour
                 }
             }
 
-            if (Gj >= Player.HitRate)
+            if (Gj > Player.HitRate)
             {
                 HPxianshi.GetComponent<TextMesh>().color = new Color(0, 0.8f, 1);
                 HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
@@ -262,7 +262,7 @@ public class NpcDysnomia : MonoBehaviour
                 }
             }
 
-            if (Gj >= Player.HitRate)
+            if (Gj > Player.HitRate)
             {
                 HPxianshi.GetComponent<TextMesh>().color = new Color(0, 0.8f, 1);
                 HPxianshi.GetComponent<TextMesh>().text = "Miss!!";

@@ -174,9 +174,8 @@ using UnityEngine;
                 if (!NpcGemini2.Dead)
                 {
                     Instantiate(HPupEffect, Another.transform.position, Another.transform.rotation);
-                    // This class heals its own static HP here, while the effect and the popup
-                    // appear at Another; NpcGemini2 heals NpcGemini1.HP in the same branch.
-                    HP += Player.PtAttack;
+                    // A hit on the shielded twin heals the other one, as NpcGemini2 heals NpcGemini1.HP.
+                    NpcGemini2.HP += Player.PtAttack;
                     HPxianshi.GetComponent<TextMesh>().color = new Color(0, 1, 0.3f);
                     HPxianshi.GetComponent<TextMesh>().text = ("+" + Player.PtAttack.ToString());
                     Instantiate(HPxianshi, Another.transform.position, Quaternion.identity);
@@ -224,7 +223,7 @@ using UnityEngine;
                 if (!NpcGemini2.Dead)
                 {
                     Instantiate(HPupEffect, Another.transform.position, Another.transform.rotation);
-                    HP += Player.JN1Attack;
+                    NpcGemini2.HP += Player.JN1Attack;
                     HPxianshi.GetComponent<TextMesh>().color = new Color(0, 1, 0.3f);
                     HPxianshi.GetComponent<TextMesh>().text = ("+" + Player.JN1Attack.ToString());
                     Instantiate(HPxianshi, Another.transform.position, Quaternion.identity);
@@ -275,7 +274,7 @@ using UnityEngine;
                 if (!NpcGemini2.Dead)
                 {
                     Instantiate(HPupEffect, Another.transform.position, Another.transform.rotation);
-                    HP += Player.JN2Attack;
+                    NpcGemini2.HP += Player.JN2Attack;
                     HPxianshi.GetComponent<TextMesh>().color = new Color(0, 1, 0.3f);
                     HPxianshi.GetComponent<TextMesh>().text = ("+" + Player.JN2Attack.ToString());
                     Instantiate(HPxianshi, Another.transform.position, Quaternion.identity);
@@ -325,7 +324,7 @@ using UnityEngine;
                 if (!NpcGemini2.Dead)
                 {
                     Instantiate(HPupEffect, Another.transform.position, Another.transform.rotation);
-                    HP += Player.JN3Attack;
+                    NpcGemini2.HP += Player.JN3Attack;
                     HPxianshi.GetComponent<TextMesh>().color = new Color(0, 1, 0.3f);
                     HPxianshi.GetComponent<TextMesh>().text = ("+" + Player.JN3Attack.ToString());
                     Instantiate(HPxianshi, Another.transform.position, Quaternion.identity);

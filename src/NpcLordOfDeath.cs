@@ -53,8 +53,8 @@ public class NpcLordOfDeath : MonoBehaviour
     {
         Game.NpcName = "[英雄] 死亡骑士";
         ADLordOfDeath = LordOfDeath.GetComponent<Animator>();
-        // Level 2 gives 99999100 + 80*2*2 = 99999420.
-        HP = 99999100 + 80 * Game.level * Game.level;
+        // Level 2 gives 100 + 80*2*2 = 420.
+        HP = 100 + 80 * Game.level * Game.level;
         // Level 3 gives 40 + 120 = 160.
         ATK = 40 + 40 * Game.level;
     }
