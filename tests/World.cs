@@ -64,16 +64,32 @@ static class World
         Frames.Play();
     }
 
-    /// <summary>"playing" with its spawner taken out before it starts, and the given prefab brought in.</summary>
-    public static GameObject Battle(GameObject prefab)
+    /// <summary>"playing" at the level that brings T in the example's order of monsters; returns T.</summary>
+    public static T Battle<T>() where T : Component
     {
-        Game.level = Math.Max(Game.level, 1);
         Frames.Load("playing");
-        UnityEngine.Object.Destroy(Find("NPC"));
+        Game.level = 1 + Array.FindIndex(Get<NPC>().Npc, p => p.GetComponent<T>() != null);
         Frames.Play();
-        NPC.NPCdead = 1;
-        return (GameObject)UnityEngine.Object.Instantiate(prefab, Scenes.Lane, Quaternion.identity);
+        return Get<T>();
     }
+
+    /// <summary>"playing" with a spawner that brings nothing, so no monster interferes.</summary>
+    public static void Quiet()
+    {
+        Frames.Load("playing");
+        Get<NPC>().Npc = new[] { Frames.MakePrefabs(() => new GameObject("nothing")) };
+        Frames.Play();
+    }
+
+    /// <summary>A copy of the example's prefab carrying T, brought in at the position.</summary>
+    public static T Bring<T>(float x, float y) where T : Component
+    {
+        GameObject prefab = Frames.MakePrefabs(() => Scenes.Carrier(typeof(T).Name, new[] { typeof(T) }));
+        var copy = (GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity);
+        return copy.GetComponent<T>();
+    }
+
+    public static bool Gone(Component c) => !Frames.Objects.Contains(c.gameObject);
 
     public static object Field(object script, string name)
     {
