@@ -7,7 +7,7 @@ public abstract class UITweener : MonoBehaviour
 {
     public float duration = 1;
     /// <summary>How far the tween stands between from (0) and to (1).</summary>
-    public float factor;
+    private float factor;
     public Direction direction = Direction.Forward;
     private bool playing;
 

@@ -18,15 +18,15 @@ namespace UnityEngine
 
     public static class Debug
     {
-        /// <summary>The player log, as the engine keeps one; not the host's output.</summary>
-        public static string logFile = "Player.log";
+        /// <summary>The player log, written anew at each start as the engine does; not the host's output.</summary>
+        private const string logFile = "Player.log";
         private static StreamWriter log;
 
         public static void Log(object message)
         {
             if (log == null)
             {
-                log = new StreamWriter(logFile, true);
+                log = new StreamWriter(logFile, false);
                 AppDomain.CurrentDomain.ProcessExit += (s, e) => log.Flush();
             }
             log.WriteLine(message);
