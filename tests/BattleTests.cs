@@ -42,6 +42,15 @@ public class BattleTests
     }
 
     [Fact]
+    public void AMonsterWeakerThanTheCastlesDefenceStillTakesOneAStrike()
+    {
+        Player.DefJclv = 10;
+        World.Load("playing");
+        for (int i = 0; i < 1500 && Player.Hp == Player.HpMax; i++) Frames.Play();
+        Assert.Equal(Player.HpMax - 1, Player.Hp);
+    }
+
+    [Fact]
     public void TheCastleShowsHitsAndHeavyBlowsShakeTheCamera()
     {
         World.Load("playing");

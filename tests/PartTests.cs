@@ -110,21 +110,22 @@ public class PartTests
     public void TheWhiteKnightsSwordOrbFiresItsWaveOrBurstsWhenHit()
     {
         World.Quiet();
-        NpcWhiteKnight.Hiting1 = NpcWhiteKnight.GJ1 = NpcWhiteKnight.GJ2 = true;
+        NpcWhiteKnight.Hiting1 = NpcWhiteKnight.GJ1 = NpcWhiteKnight.GJ2 = NpcWhiteKnight.GJ3 = true;
         GJfashe.ATK = 100;
-        GJ1 orb = World.Bring<GJ1>(0, 0);
+        GJ1 orb = World.Bring<GJ1>(-2, 0);
+        GJ3 third = World.Bring<GJ3>(2, 0);
         World.Wait(3.1f);
-        Assert.True(World.Gone(orb));
-        Assert.False(NpcWhiteKnight.GJ1);
+        Assert.True(World.Gone(orb) && World.Gone(third));
+        Assert.False(NpcWhiteKnight.GJ1 || NpcWhiteKnight.GJ3);
         World.Wait(1);
-        Assert.Equal(1000 - 99, Player.Hp);
+        Assert.Equal(1000 - 2 * 99, Player.Hp);
 
         GJ2 hit = World.Bring<GJ2>(0, 0);
         World.Touch("HitPt", hit.transform.position);
         World.Wait(3);
         Assert.True(World.Gone(hit));
         Assert.False(NpcWhiteKnight.GJ2);
-        Assert.Equal(1000 - 99, Player.Hp);
+        Assert.Equal(1000 - 2 * 99, Player.Hp);
     }
 
     [Fact]
