@@ -173,6 +173,7 @@ public static class Scenes
                 part.transform.position = script.transform.position;
                 part.transform.parent = script.transform;
             }
+            // Dysnomia's fireballs fly along their up, from her Hitdian: turned, it faces the castle.
             if (key == "NpcDysnomia.Hitdian") ((GameObject)value).transform.Rotate(0, 0, 180, Space.World);
             if (shared != null && f.FieldType == typeof(GameObject)) shared[f.Name] = value;
             f.SetValue(script, value);
