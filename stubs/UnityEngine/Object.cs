@@ -1,7 +1,4 @@
 // Stand-in for the Unity engine: only the members that the game's scripts and the example call.
-using System;
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
     public class Object
@@ -10,10 +7,7 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            GameObject go = original as GameObject ?? ((Component)original).gameObject;
-            GameObject copy = Frames.Copy(go, position, rotation);
-            if (original is Component c) return copy.GetComponent(c.GetType());
-            return copy;
+            return Frames.Copy((GameObject)original, position, rotation);
         }
 
         public static void Destroy(Object obj)
