@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Global state of a battle: the level, the money and the records. Saves the record once on the
-/// game over, and leaves for the ending when the last boss falls.
+/// game over, and leaves for the ending once the last boss's death has played and paid.
 /// </summary>
 public class Game : MonoBehaviour {
 	public static int level;
@@ -13,6 +13,7 @@ public class Game : MonoBehaviour {
 	public static string DeadbyNpcName;
 	public static string maxDeadbyNpcName;
 	private bool saved;
+	private float passtimer;
 
 	void Start () {
 		// PlayerPrefs "level" reads 0 on a first run, which is a new game at level 1.
@@ -34,7 +35,8 @@ public class Game : MonoBehaviour {
 			PlayerPrefs.SetString ("DeadbyNpcName", DeadbyNpcName);
 			PlayerPrefs.SetString ("maxDeadbyNpcName", maxDeadbyNpcName);
 		}
-		if (Player.Pass) {
+		// The white knight sets Pass as it falls and pays 3 s later.
+		if (Player.Pass && (passtimer += Time.deltaTime) > 3.5f) {
 			Application.LoadLevel ("pass");
 		}
 	}

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The monster spawner. Each level brings its monster at this position, and NPCdead counts the
-/// monsters still alive; when it is back to 0 the next level comes.
+/// monsters still alive (two for the Gemini twins, who each pay); when it is back to 0 the next
+/// level comes.
 /// </summary>
 public class NPC : MonoBehaviour {
 	public static int NPCdead;
@@ -21,7 +22,8 @@ public class NPC : MonoBehaviour {
 	}
 
 	void Spawn () {
-		Instantiate (Npc [(Game.level - 1) % Npc.Length], transform.position, transform.rotation);
-		NPCdead = 1;
+		GameObject npc = Npc [(Game.level - 1) % Npc.Length];
+		Instantiate (npc, transform.position, transform.rotation);
+		NPCdead = npc.GetComponent<NpcGemini1> () != null ? 2 : 1;
 	}
 }

@@ -71,7 +71,6 @@ public class MonsterTests
             return;
         }
         Assert.True(Game.Gold + Game.Diamonds > paid, "pays");
-        if (t == typeof(NpcGemini1) || t == typeof(NpcGemini2)) Assert.True(Game.level > level);
-        else Assert.Equal(level + 1, Game.level);
+        Assert.Equal(level + 1, Game.level); // the twins each pay, and their level counts both
     }
 }

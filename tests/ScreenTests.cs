@@ -67,14 +67,17 @@ public class ScreenTests
     }
 
     [Fact]
-    public void BeatingTheLastBossPlaysTheEndingThenTheStartScreen()
+    public void BeatingTheLastBossPaysThenPlaysTheEndingThenTheStartScreen()
     {
         Game.level = Scenes.Monsters.Length; // the twins share a prefab, so the knight comes last at this level
         World.Load("playing");
         NpcWhiteKnight knight = World.Get<NpcWhiteKnight>();
         knight.HP = 0;
-        World.Wait(0.1f);
+        World.Wait(3.1f);
         Assert.True(Player.Pass);
+        Assert.Equal("playing", Application.loadedLevelName);
+        Assert.Equal((2000, 3888 * Game.level), (Game.Diamonds, Game.Gold));
+        World.Wait(0.5f);
         Assert.Equal("pass", Application.loadedLevelName);
         World.Wait(89.8f);
         Assert.Equal("pass", Application.loadedLevelName);
