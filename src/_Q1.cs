@@ -26,9 +26,10 @@ public class _Q1 : MonoBehaviour {
 
     // Update is called once per frame
     private void Update() {
-        // This orb is removed either when its own HP is gone or when the boss has switched YC off;
-        // both paths set FYZ to true, unlike _Q2, which sets it to false on its own death.
-        if (HP <= 0 || NpcLordOfDeath.YC == false) {
+        // This orb is removed either when its own HP is gone or when the channel has timed out
+        // (YC off while _Q2 still lives); both paths set FYZ to true, unlike _Q2, which sets it to
+        // false on its own death.
+        if (HP <= 0 || NpcLordOfDeath.YC == false && _Q2.HP > 0) {
             NpcLordOfDeath.FYZ = true;
             NpcLordOfDeath.YCover = true;
             NpcLordOfDeath.HaveQ = false;

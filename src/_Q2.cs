@@ -28,7 +28,8 @@ public class _Q2 : MonoBehaviour {
             NpcLordOfDeath.FYZ = false;
             NpcLordOfDeath.YCover = true;
             NpcLordOfDeath.HaveQ = false;
-            // Clearing YC makes _Q1 destroy itself on its next Update through its YC check.
+            // Clearing YC ends the channel; the _Q1 orbs, seeing this HP gone, leave through their
+            // partner check, which keeps FYZ off.
             NpcLordOfDeath.YC = false;
             Instantiate(baozha, transform.position, transform.rotation);
             Destroy(gameObject);
