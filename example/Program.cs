@@ -1,8 +1,9 @@
 // The start: plays the engine's part for the game's scripts. It begins in "loading", builds each
 // scene that Application.LoadLevel names, and takes the player's touches as lines on standard input:
 //   wait S       play S seconds of frames
-//   click NAME   click the object NAME
-//   tap          touch the monster nearest the castle (HitPt); skill 1..3 casts HitJN1..HitJN3 there
+//   click NAME   click the object NAME, then play a frame
+//   tap [NAME]   touch the living monster nearest the castle (HitPt), or the object NAME nearest it;
+//                skill 1..3 [NAME] casts HitJN1..HitJN3 there
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -47,23 +48,28 @@ public static class Program
                 UIButton button = target.GetComponent<UIButton>();
                 if (button != null && !button.isEnabled) { Console.WriteLine(words[1] + " is disabled and takes no click"); return false; }
                 target.SendMessage("OnClick");
+                Frames.Play();
                 return true;
-            case "tap" when words.Length == 1:
-                return Touch("HitPt");
-            case "skill" when words.Length == 2 && (words[1] == "1" || words[1] == "2" || words[1] == "3"):
-                return Touch("HitJN" + words[1]);
+            case "tap" when words.Length <= 2:
+                return Touch("HitPt", words.ElementAtOrDefault(1));
+            case "skill" when words.Length is 2 or 3 && (words[1] == "1" || words[1] == "2" || words[1] == "3"):
+                return Touch("HitJN" + words[1], words.ElementAtOrDefault(2));
         }
-        Console.WriteLine("unknown command: " + string.Join(" ", words) + " (wait S, click NAME, tap, skill 1|2|3)");
+        Console.WriteLine("unknown command: " + string.Join(" ", words) + " (wait S, click NAME, tap [NAME], skill 1|2|3 [NAME])");
         return false;
     }
 
-    /// <summary>A touch is an object with the tag and a box collider at the monster, for one frame.</summary>
-    static bool Touch(string tag)
+    /// <summary>
+    /// A touch is an object with the tag and a box collider, for one frame, at the object named
+    /// nearest the castle, or without a name at the living monster nearest it.
+    /// </summary>
+    public static bool Touch(string tag, string name)
     {
-        GameObject monster = Monsters().OrderBy(o => o.transform.position.y).FirstOrDefault();
-        if (monster == null) { Console.WriteLine("no monster to touch"); return false; }
+        IEnumerable<GameObject> targets = name == null ? Monsters().Where(o => (int)HP(o) > 0) : Frames.Objects.Where(o => o.name == name);
+        GameObject target = targets.OrderBy(o => o.transform.position.y).FirstOrDefault();
+        if (target == null) { Console.WriteLine(name == null ? "no monster to touch" : "nothing named " + name + " to touch"); return false; }
         var touch = new GameObject(tag) { tag = tag };
-        touch.transform.position = monster.transform.position;
+        touch.transform.position = target.transform.position;
         touch.AddComponent<BoxCollider>();
         Frames.Play();
         UnityEngine.Object.Destroy(touch);
