@@ -52,13 +52,13 @@ public static class Scenes
         ["NpcFlameDragon.fire"] = new[] { typeof(NPCfasheLoop) },
         ["NpcSwampWorm.baozha"] = new[] { typeof(Baozha) },
         ["_SwampWorm.baozha"] = new[] { typeof(Baozha) },
-        ["NpcDarkDragon.DarkDragonTSGJ"] = new[] { typeof(DarkDragonTSGJXS), typeof(DarkDragonGJ) },
+        ["NpcDarkDragon.DarkDragonTSGJ"] = new[] { typeof(DarkDragonTSGJXS) },
         ["NpcCyclops.tou"] = new[] { typeof(Cyclops_tou) },
         ["NpcCyclops.shou2"] = new[] { typeof(Cyclops_shou2) },
     };
 
     /// <summary>Parts of a monster, which come and go with it, as children, rather than being instantiated.</summary>
-    static readonly HashSet<string> Parts = new HashSet<string> { "NpcCyclops.tou", "NpcCyclops.shou1", "NpcCyclops.shou2" };
+    static readonly HashSet<string> Parts = new HashSet<string> { "NpcCyclops.tou", "NpcCyclops.shou1", "NpcCyclops.shou2", "NpcDysnomia.GQ" };
 
     public static readonly Vector3 Lane = new Vector3(0, 3, 0);
 
@@ -85,19 +85,19 @@ public static class Scenes
                 // The twins come together: NpcGemini2 is a part of NpcGemini1's prefab.
                 GameObject[] prefabs = Monsters.Where(t => t != typeof(NpcGemini2)).Append(typeof(NpcWhiteKnight)).Select(t => Frames.MakePrefabs(() => Monster(t))).ToArray();
                 spawner.GetComponent<NPC>().Npc = prefabs;
-                // The point where the dark dragon's orbs gather and power it up.
-                var gather = new GameObject("Jihedian") { tag = "JIheGJ" };
-                gather.transform.position = new Vector3(0, 2.5f, 0);
-                gather.AddComponent<BoxCollider>();
-                foreach (NpcDarkDragon dragon in prefabs.Select(p => p.GetComponent<NpcDarkDragon>()).Where(d => d != null))
-                    dragon.DarkDragonTSGJ.GetComponent<DarkDragonGJ>().Jihedian = gather;
                 foreach (Type t in new[] { typeof(UIHP), typeof(UIMP), typeof(UIGold), typeof(UIDiamond), typeof(UIShop),
                     typeof(UIShopToggleZcts), typeof(UIShopToggleJcts), typeof(UIShopToggleGmzs) })
                     Script(t, shared);
                 foreach (Type t in typeof(UIShop).Assembly.GetTypes().Where(t => t.Name.StartsWith("UIShopBt")).OrderBy(t => t.Name, StringComparer.Ordinal))
                     Script(t, shared);
-                foreach (Type t in new[] { typeof(UIClose), typeof(UIChengbao), typeof(UIGameover), typeof(UIButtonRestart), typeof(NPCsay) })
+                foreach (Type t in new[] { typeof(UIChengbao), typeof(UIGameover), typeof(UIButtonRestart), typeof(NPCsay) })
                     Script(t, shared);
+                // Each panel has its own close button, whose UI is the panel that UIShop or UIChengbao moves.
+                foreach (string panel in new[] { "Shop", "Chengbao" })
+                {
+                    shared["UI"] = shared[panel];
+                    Script(typeof(UIClose), shared).name = "UIClose." + panel;
+                }
                 break;
         }
     }
@@ -121,11 +121,27 @@ public static class Scenes
         go.transform.position = Lane;
         if (type == typeof(NpcGemini1))
         {
-            GameObject twin = Carrier("NpcGemini2", new[] { typeof(NpcGemini2) });
-            twin.transform.position = Lane + new Vector3(1.5f, 0, 0);
-            twin.transform.parent = go.transform;
+            GameObject twin = Part(go, typeof(NpcGemini2), new Vector3(1.5f, 0, 0));
             go.GetComponent<NpcGemini1>().Another = twin;
             twin.GetComponent<NpcGemini2>().Another = go;
+        }
+        if (type == typeof(NpcDarkDragon))
+        {
+            // The wave: five orbs apart, which fly to the point where they gather and power the dragon up.
+            GameObject wave = go.GetComponent<NpcDarkDragon>().DarkDragonTSGJ;
+            var gather = new GameObject("Jihedian") { tag = "JIheGJ" };
+            gather.transform.position = Lane - new Vector3(0, 0.5f, 0);
+            gather.AddComponent<BoxCollider>();
+            gather.transform.parent = wave.transform;
+            for (int i = 0; i < 5; i++)
+                Part(wave, typeof(DarkDragonGJ), new Vector3(1.2f * (i - 2), 0, 0)).GetComponent<DarkDragonGJ>().Jihedian = gather;
+        }
+        if (type == typeof(NpcDysnomia))
+        {
+            // Her wheel carries the three parts, apart from her body and from each other.
+            GameObject wheel = go.GetComponent<NpcDysnomia>().GQ;
+            Type[] parts = { typeof(GQ1), typeof(GQ2), typeof(GQ3) };
+            for (int i = 0; i < parts.Length; i++) Part(wheel, parts[i], new Vector3(1.5f * (i - 1), -1.5f, 0));
         }
         return go;
     }
@@ -142,6 +158,15 @@ public static class Scenes
         return go;
     }
 
+    /// <summary>A carrier of the script, a child of the parent at the offset from it.</summary>
+    static GameObject Part(GameObject parent, Type script, Vector3 offset)
+    {
+        GameObject part = Carrier(script.Name, new[] { script });
+        part.transform.position = parent.transform.position + offset;
+        part.transform.parent = parent.transform;
+        return part;
+    }
+
     /// <summary>
     /// Fills each empty public field with a blank placeholder. In a scene, the scripts' GameObject
     /// fields of one name share one object, as the shop's panels are shared by its tab toggles.
@@ -155,7 +180,16 @@ public static class Scenes
             object value;
             if (shared != null && f.FieldType == typeof(GameObject) && shared.TryGetValue(f.Name, out value)) { }
             else if (f.FieldType == typeof(GameObject[]))
-                value = Enumerable.Range(0, 6).Select(i => Placeholder(f.Name + i)).ToArray();
+            {
+                // Spawn points apart across the lane, between the monster and the castle.
+                var points = new GameObject[6];
+                for (int i = 0; i < points.Length; i++)
+                {
+                    points[i] = Placeholder(f.Name + i);
+                    points[i].transform.position = new Vector3(1.2f * i - 3, 1, 0);
+                }
+                value = points;
+            }
             else if (Scripted.TryGetValue(key, out Type[] scripts))
                 value = Carrier(f.Name, scripts);
             else if (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType))

@@ -74,13 +74,13 @@ public class PartTests
     [Fact]
     public void DysnomiasPartsHealHerOrHurtHerAndTurnHerWheel()
     {
-        World.Quiet();
+        World.Battle<NpcDysnomia>();
         NpcDysnomia.HP = 100;
-        World.Touch("HitPt", World.Bring<GQ1>(-2, 0).transform.position);
+        World.Touch("HitPt", World.Get<GQ1>().transform.position);
         Assert.Equal((100 + Player.PtAttack, 140f, 9f), (NpcDysnomia.HP, NpcDysnomia.XZspeed, NpcDysnomia.Hittimer));
-        World.Touch("HitPt", World.Bring<GQ2>(0, 0).transform.position);
+        World.Touch("HitPt", World.Get<GQ2>().transform.position);
         Assert.Equal(100, NpcDysnomia.HP);
-        World.Touch("HitPt", World.Bring<GQ3>(2, 0).transform.position);
+        World.Touch("HitPt", World.Get<GQ3>().transform.position);
         Assert.Equal((100 + Player.PtAttack, 100f, 10f), (NpcDysnomia.HP, NpcDysnomia.XZspeed, NpcDysnomia.Hittimer));
         NpcDysnomia.Dead = true;
         World.Wait(0.04f);
@@ -88,22 +88,25 @@ public class PartTests
     }
 
     [Fact]
-    public void TheDarkDragonsOrbPowersItUpAtTheGatheringPointUnlessShotDown()
+    public void TheDarkDragonsWavePowersItUpWhenThreeOrbsGatherUnlessTheyAreShotDown()
     {
-        NpcDarkDragon dragon = World.Battle<NpcDarkDragon>();
-        World.Wait(7);
-        DarkDragonGJ orb = World.Get<DarkDragonGJ>();
-        World.Touch("HitPt", orb.transform.position);
-        Assert.Equal(17, World.Field(orb, "HP"));
-        World.Wait(8);
-        Assert.Equal(1, NpcDarkDragon.DarkDragonPower);
-        Assert.True(World.Gone(orb));
+        World.Battle<NpcDarkDragon>();
+        World.Wait(7.1f);
+        DarkDragonGJ[] orbs = Frames.Objects.Select(o => o.GetComponent<DarkDragonGJ>()).Where(c => c != null).ToArray();
+        Assert.Equal(5, orbs.Length);
+        World.Touch("HitPt", orbs[0].transform.position);
+        Assert.Equal((17, 18), (World.Field(orbs[0], "HP"), World.Field(orbs[1], "HP")));
+        foreach (DarkDragonGJ orb in orbs.Take(3))
+        {
+            World.SetField(orb, "HP", 1);
+            World.Touch("HitPt", orb.transform.position);
+        }
+        World.Wait(11.8f);
+        Assert.Equal(Player.HpMax, Player.Hp);
+        Assert.DoesNotContain(Frames.Objects, o => o.GetComponent<DarkDragonTSGJXS>() != null);
 
-        DarkDragonTSGJXS wave = World.Bring<DarkDragonTSGJXS>(0, 0);
-        World.Wait(11.9f);
-        Assert.False(World.Gone(wave));
-        World.Wait(0.2f);
-        Assert.True(World.Gone(wave));
+        World.Wait(7 + 12 + 1.1f);
+        Assert.Equal(Player.HpMax - Player.HpMax / 10 - (35 + 45 * Game.level - Player.Def), Player.Hp);
     }
 
     [Fact]
@@ -189,25 +192,39 @@ public class PartTests
     [Fact]
     public void TheLordOfDeathsOrbsDecideHisShieldByWhichOneFallsFirst()
     {
-        World.Quiet();
-        NpcLordOfDeath.YC = true;
-        World.Bring<_Q1>(-2, 0);
-        _Q2 big = World.Bring<_Q2>(2, 0);
-        World.Wait(0.02f);
+        Player.HpJclv = 20;
+        NpcLordOfDeath lord = World.Battle<NpcLordOfDeath>();
+        // His channel, the big orb in the first of the four slots, then shot down first.
+        Channel(lord, 1);
+        _Q2 big = World.Get<_Q2>();
+        Assert.Equal(lord.Qwz[0].transform.position, big.transform.position);
         _Q2.HP = Player.PtAttack;
         World.Touch("HitPt", big.transform.position);
         World.Wait(0.04f);
         Assert.Equal((false, false, false), (NpcLordOfDeath.FYZ, NpcLordOfDeath.YC, NpcLordOfDeath.HaveQ));
+        Assert.Equal("FYZoff", lord.FYZtx.state);
         Assert.DoesNotContain(Frames.Objects, o => o.GetComponent<_Q1>() != null || o.GetComponent<_Q2>() != null);
 
-        NpcLordOfDeath.YC = NpcLordOfDeath.HaveQ = true;
-        _Q1 small = World.Bring<_Q1>(-2, 0);
-        World.Bring<_Q2>(2, 0);
-        World.Wait(0.02f);
-        _Q1.HP = 0;
+        // The next channel, the big orb in the second slot, and a small orb shot down first.
+        Channel(lord, 2);
+        _Q1 small = World.Get<_Q1>();
+        _Q1.HP = Player.PtAttack;
+        World.Touch("HitPt", small.transform.position);
         World.Wait(0.04f);
         Assert.Equal((true, false, false), (NpcLordOfDeath.FYZ, NpcLordOfDeath.YC, NpcLordOfDeath.HaveQ));
+        Assert.Equal("FYZ", lord.FYZtx.state);
         Assert.True(World.Gone(small));
+    }
+
+    /// <summary>Plays until the Lord's channel starts, with the roll that picks the big orb's slot.</summary>
+    static void Channel(NpcLordOfDeath lord, int slot)
+    {
+        while (!NpcLordOfDeath.YC)
+        {
+            World.SetField(lord, "temp", slot);
+            Frames.Play();
+        }
+        World.Wait(0.02f);
     }
 
     [Fact]
@@ -218,6 +235,22 @@ public class PartTests
         int own = NpcGemini1.HP, twin = NpcGemini2.HP;
         World.Touch("HitPt", first.transform.position);
         Assert.Equal((own, twin + Player.PtAttack), (NpcGemini1.HP, NpcGemini2.HP));
+    }
+
+    [Fact]
+    public void ATouchAfterTheFirstTwinFallsLandsOnTheSecondAndThePairPaysOnce()
+    {
+        World.Battle<NpcGemini1>();
+        int level = Game.level;
+        NpcGemini1.HP = 0;
+        World.Wait(0.1f);
+        NpcGemini2.HP = Player.PtAttack;
+        Program.Touch("HitPt", null);
+        World.Wait(3.2f);
+        Assert.True(Game.Gold > 0);
+        Assert.Equal(level + 1, Game.level);
+        Assert.Single(Frames.Objects, o => o.GetComponent<NpcGiantLizard>() != null);
+        Assert.DoesNotContain(Frames.Objects, o => o.GetComponent<NpcGemini1>() != null || o.GetComponent<NpcGemini2>() != null);
     }
 
     [Fact]

@@ -31,10 +31,22 @@ public class ShopTests
         World.Click("UIShopToggleZcts");
         Assert.Equal((Direction.Reverse, Direction.Reverse, Direction.Reverse), Tabs(shop));
 
-        World.Click("UIClose");
+        World.Click("UIClose.Shop");
         Assert.Equal(1f, Time.timeScale);
         World.Wait(0.22f);
-        Assert.Equal(-10f, World.Get<UIClose>().UI.transform.position.x);
+        Assert.Equal(-10f, shop.Shop.transform.position.x);
+    }
+
+    [Fact]
+    public void ATouchWhileTheShopHasPausedTheGameTakesNoHp()
+    {
+        World.Load("playing");
+        NpcAward monster = World.Get<NpcAward>();
+        World.Click("UIShop");
+        World.Wait(0.22f);
+        int hp = monster.HP;
+        World.Touch("HitPt", monster.transform.position);
+        Assert.Equal(hp, monster.HP);
     }
 
     static (Direction, Direction, Direction) Tabs(UIShop shop) =>
@@ -112,7 +124,9 @@ public class ShopTests
         World.Wait(0.22f);
         Assert.Equal(0f, Time.timeScale);
         Assert.Equal(0f, World.Get<UIChengbao>().Chengbao.transform.position.x);
-        World.Click("UIClose");
+        World.Click("UIClose.Chengbao");
         Assert.Equal(1f, Time.timeScale);
+        World.Wait(0.22f);
+        Assert.Equal(-10f, World.Get<UIChengbao>().Chengbao.transform.position.x);
     }
 }
