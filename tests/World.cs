@@ -23,7 +23,6 @@ static class World
         File.Delete(PlayerPrefs.file);
         Time.timeScale = 1;
         AudioListener.volume = 1;
-        UnityEngine.Random.InitState(1);
         Player.HitRate = 100;
         Player.Crit = -1;
         Frames.BuildScene = Scenes.Build;

@@ -24,7 +24,7 @@ public abstract class UITweener : MonoBehaviour
     void Update()
     {
         if (!playing) return;
-        factor = Mathf.Clamp(factor + (int)direction * Time.unscaledDeltaTime / duration, 0f, 1f);
+        factor = Mathf.Clamp(factor + (int)direction * Frames.Step / duration, 0f, 1f);
         Apply(factor);
         if (factor == 0 || factor == 1) playing = false;
     }
@@ -37,12 +37,7 @@ public class TweenAlpha : UITweener
     public float from = 0, to = 1;
     public float value;
 
-    protected override void Apply(float f)
-    {
-        value = from + (to - from) * f;
-        UIWidget widget = GetComponent<UIWidget>();
-        if (widget != null) widget.alpha = value;
-    }
+    protected override void Apply(float f) => value = from + (to - from) * f;
 }
 
 public class TweenPosition : UITweener

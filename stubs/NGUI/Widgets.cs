@@ -1,17 +1,12 @@
 // Stand-in for NGUI: the widgets the game's scripts read and write.
 using UnityEngine;
 
-public class UIWidget : MonoBehaviour
-{
-    public float alpha = 1;
-}
-
-public class UILabel : UIWidget
+public class UILabel : MonoBehaviour
 {
     public string text = "";
 }
 
-public class UISprite : UIWidget { }
+public class UISprite : MonoBehaviour { }
 
 /// <summary>A disabled button takes no click: the host checks isEnabled before it sends OnClick.</summary>
 public class UIButton : MonoBehaviour

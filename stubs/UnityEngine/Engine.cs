@@ -12,8 +12,6 @@ namespace UnityEngine
 
         /// <summary>A fixed frame step scaled by timeScale, so a timeScale of 0 stops the game's timers.</summary>
         public static float deltaTime => Frames.Step * timeScale;
-
-        public static float unscaledDeltaTime => Frames.Step;
     }
 
     public static class Debug

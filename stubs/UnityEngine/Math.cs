@@ -79,13 +79,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static System.Random random = new System.Random();
-
-        /// <summary>Starts the sequence again from a seed, so that a run repeats.</summary>
-        public static void InitState(int seed)
-        {
-            random = new System.Random(seed);
-        }
+        private static readonly System.Random random = new System.Random();
 
         /// <summary>An int from min up to max, max excluded.</summary>
         public static int Range(int min, int max) => max <= min ? min : random.Next(min, max);
