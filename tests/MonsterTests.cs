@@ -52,6 +52,12 @@ public class MonsterTests
         if (rolls)
         {
             NpcDarkDragon.DarkDragonPower = 3;
+            // The Cyclops' wait ends with a roll, 1 holds out a hand and 2 strikes: end it with a 2.
+            if (t == typeof(NpcCyclops))
+            {
+                NpcCyclops.Wait = false;
+                World.SetField(m, "temp", 2);
+            }
             int before = Player.Hp;
             for (int i = 0; i < 2000 && Player.Hp == before; i++) Frames.Play();
             Assert.True(Player.Hp < before, "strikes the castle");
