@@ -186,8 +186,8 @@ public class NpcScorpion : MonoBehaviour
                 this.HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
                 Instantiate(this.HPxianshi, this.transform.position, Quaternion.identity);
             }
-            // This branch leaves Behittimer as it is, unlike the skill branches below.
             BeHiting = true;
+            Behittimer = 0f;
         }
 
 

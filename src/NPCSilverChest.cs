@@ -120,6 +120,7 @@ public class NpcSilverChest : MonoBehaviour
             }
 
             BeHiting = true;
+            Behittimer = 0f;
         }
 
 

@@ -63,7 +63,7 @@ public class NpcUndeadArcher : MonoBehaviour
         }
         if (BeHiting && HP > 0)
         {
-            // Walking resumes only when 0.3 s have passed since the last skill hit, the archer is
+            // Walking resumes only when 0.3 s have passed since the last hit, the archer is
             // not shooting, and it is at least 4 units above the player. Otherwise it stays
             // halted.
             if (!Hiting && (Behittimer += Time.deltaTime) >= 0.3f && (gameObject.transform.position.y - player.transform.position.y >= 4))
@@ -173,9 +173,8 @@ public class NpcUndeadArcher : MonoBehaviour
                 HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
                 Instantiate(HPxianshi, transform.position, Quaternion.identity);
             }
-            // Behittimer is not reset here, so repeated normal hits do not extend a pause already
-            // running.
             BeHiting = true;
+            Behittimer = 0;
         }
         if (other.gameObject.tag == "HitJN1" && HP > 0)
         {

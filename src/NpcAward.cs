@@ -141,6 +141,7 @@ public class NpcAward : MonoBehaviour {
 				Instantiate (HPxianshi, transform.position, Quaternion.identity);
 			}
 			BeHiting = true;
+			Behittimer = 0;
 
 		}
 

@@ -156,6 +156,7 @@ public class NpcBalam : MonoBehaviour
                     Instantiate(this.HPxianshi, this.transform.position, Quaternion.identity);
             }
             BeHiting = true;
+            Behittimer = 0f;
             }
         if (other.gameObject.tag == "HitJN1" && HP > 0)
         {

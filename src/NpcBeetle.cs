@@ -148,6 +148,7 @@ public class NpcBeetle : MonoBehaviour
                     Instantiate(this.HPxianshi, this.transform.position, Quaternion.identity);
             }
             BeHiting = true;
+            Behittimer = 0f;
             }
         if (other.gameObject.tag == "HitJN1" && HP > 0)
         {

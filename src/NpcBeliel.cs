@@ -162,6 +162,7 @@ public class NpcBeliel : MonoBehaviour
 
             // This is set even on a miss, so a miss still pauses movement.
             BeHiting = true;
+            Behittimer = 0;
         }
         #endregion
         #region 大招1

@@ -214,6 +214,7 @@ public class NpcBoneDrake : MonoBehaviour
 
             // A miss still sets BeHiting and pauses movement.
             BeHiting = true;
+            Behittimer = 0;
         }
         #endregion
         #region 大招1

@@ -145,9 +145,8 @@ public class NpcBoneWolf : MonoBehaviour {
                 Instantiate (HPxianshi, transform.position, Quaternion.identity);
             }
 
-            // Behittimer is not reset here. Once an earlier stagger has run out, a normal hit's
-            // stagger ends on the next frame in which the wolf is not attacking.
             BeHiting = true;            //被击动画播放锁。
+            Behittimer = 0;
         }
         /// 技能1对怪物的伤害。
         if ((other.gameObject.tag == "HitJN1") && HP > 0) {

@@ -142,9 +142,8 @@ public class NpcCentaurs : MonoBehaviour {
                 HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
                 Instantiate (HPxianshi, transform.position, Quaternion.identity);
             }
-            // Behittimer is not reset here. After an earlier stagger has expired, a normal hit's
-            // stagger ends on the next frame without an attack.
             BeHiting = true;            //被击动画播放锁。
+            Behittimer = 0;
         }
 
         /// 技能1对怪物的伤害。

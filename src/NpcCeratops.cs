@@ -190,9 +190,8 @@ public class NpcCeratops : MonoBehaviour {
 			}
 			
 			
-			// Only skill hits reset Behittimer. After a normal hit, the pause ends as soon as the
-			// accumulated timer reaches 0.3 s, which can be the next frame.
 			BeHiting = true;
+			Behittimer = 0;
 			
 			
 			

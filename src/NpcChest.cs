@@ -68,8 +68,7 @@ public class NpcChest : MonoBehaviour {
 		
 		if (BeHiting && HP > 0 && !Hiting ) {
 			
-			// The hit flag clears 0.5 s after Behittimer was last reset. Normal hits do not reset
-			// it.
+			// The hit flag clears 0.5 s after Behittimer was last reset, by the last hit.
 			if ((Behittimer += Time.deltaTime) >= 0.5f) {
 				BeHiting = false;
 				
@@ -130,6 +129,7 @@ public class NpcChest : MonoBehaviour {
 			
 			
 			BeHiting = true;
+			Behittimer = 0;
 			
 			
 			

@@ -148,6 +148,7 @@ public class NpcClodWorm : MonoBehaviour {
             }
 
             BeHiting = true;
+            Behittimer = 0;
         }
         if (other.gameObject.tag == "HitJN1" && HP > 0) {
             Gj = Random.Range(0, 101);

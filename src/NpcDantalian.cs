@@ -144,6 +144,7 @@ public class NpcDantalian : MonoBehaviour {
 
 			// The stagger starts even on a miss.
 			BeHiting = true;
+			Behittimer = 0f;
 		}
 
 		if (other.gameObject.tag =="HitJN1"&&HP>0){

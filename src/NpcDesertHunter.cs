@@ -147,6 +147,7 @@ public class NpcDesertHunter : MonoBehaviour
                 Instantiate(HPxianshi, transform.position, Quaternion.identity);
             }
             BeHiting = true;
+            Behittimer = 0;
 
         }
         if (other.gameObject.tag == "HitJN1" && HP > 0)

@@ -151,6 +151,7 @@ public class NpcDiLong : MonoBehaviour
                 Instantiate(HPxianshi, transform.position, Quaternion.identity);
             }
             BeHiting = true;
+            Behittimer = 0;
         }
         if (other.gameObject.tag == "HitJN1" && HP > 0)
         {

@@ -91,6 +91,7 @@ public class NpcDiamondChest : MonoBehaviour
                 Instantiate(HPxianshi, transform.position, Quaternion.identity);
             }
             BeHiting = true;
+            Behittimer = 0;
         }
         if (other.gameObject.tag == "HitJN1" && HP > 0)
         {

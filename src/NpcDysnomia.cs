@@ -155,6 +155,7 @@ public class NpcDysnomia : MonoBehaviour
                 Instantiate(HPxianshi, transform.position, Quaternion.identity);
             }
             BeHiting = true;
+            Behittimer = 0;
         }
 
         if (other.gameObject.tag == "HitJN1" && HP > 0)

@@ -156,6 +156,7 @@ public class NpcEveritt : MonoBehaviour {
 			}
 
 			BeHiting = true;
+			Behittimer=0;
 
 		}
 

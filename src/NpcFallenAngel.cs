@@ -157,6 +157,7 @@ public class NpcFallenAngel : MonoBehaviour {
 				Instantiate (this.HPxianshi, transform.position, Quaternion.identity);
 			}
 			BeHiting = true;
+			Behittimer=0;
 
 		}
 

@@ -196,6 +196,7 @@ public class NpcFlameDragon : MonoBehaviour {
             }
             // A miss still triggers the pause.
             BeHiting = true;
+            Behittimer = 0f;
         }
         if (other.gameObject.tag == "HitJN1" && HP > 0)
         {

@@ -135,6 +135,7 @@ public class NpcGargoyle : MonoBehaviour {
             }
             // A miss still pauses the gargoyle.
             BeHiting = true;
+            Behittimer = 0f;
         }
         if (other.gameObject.tag == "HitJN1" && HP > 0)
         {

@@ -100,8 +100,7 @@ using UnityEngine;
         if (BeHiting && HP > 0 && !Dead&&!Hiting)
         {
             Behittimer += Time.deltaTime;
-            // The 0.3 s delay is counted only while the guard holds; a hit tagged HitPt does not
-            // reset Behittimer, unlike the skill hits.
+            // The 0.3 s delay is counted only while the guard holds.
             if (Behittimer >= 0.3f)
             {
                     ADGemini1.Play("BeHit");
@@ -165,6 +164,7 @@ using UnityEngine;
                     Instantiate(HPxianshi, transform.position, Quaternion.identity);
                 }
                 BeHiting = true;
+                Behittimer = 0;
             }
             else if (FY)
             {

@@ -153,6 +153,7 @@ using UnityEngine;
                     Instantiate(HPxianshi, transform.position, Quaternion.identity);
                 }
                 BeHiting = true;
+                Behittimer = 0;
             }
             else if (FY)
             {

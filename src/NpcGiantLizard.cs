@@ -71,8 +71,7 @@ public class NpcGiantLizard : MonoBehaviour
                 }
             }
 
-            // Clears the hit flag 0.5 seconds after the last hit; HitPt hits do not reset
-            // Behittimer, so that window is not restarted by them.
+            // Clears the hit flag 0.5 seconds after the last hit.
             if (BeHiting == true && HP> 0 && Hiting == false)
             {
 
@@ -167,6 +166,7 @@ public class NpcGiantLizard : MonoBehaviour
                     Instantiate (HPxianshi,transform.position,Quaternion.identity);
                 }
                 BeHiting = true;
+                Behittimer = 0;
 
             }
             if (other.gameObject.tag == "HitJN1" && HP > 0)

@@ -102,6 +102,7 @@ public class NpcGoldenChest : MonoBehaviour
 
                 }
                 BeHiting = true;
+                Behittimer = 0;
 
             }
             if (other.gameObject.tag == "HitJN1" && HP > 0)

@@ -167,6 +167,7 @@ public class NpcGreedy : MonoBehaviour
                 }
                 // BeHiting stops the walk in Update until the 0.3 s wait ends.
                 BeHiting = true;
+                Behittimer = 0;
             }
         }
         if (other.gameObject.tag == "HitJN1")

@@ -172,10 +172,8 @@ public class NpcJJchong : MonoBehaviour
                 HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
                 Instantiate(this.HPxianshi, this.transform.position, Quaternion.identity);
             }
-            // A normal attack starts the stun but keeps the elapsed Behittimer. After an earlier
-            // stun the timer is already past 0.5 s, so the pause lasts one frame. The skill
-            // branches reset it.
             BeHiting = true;
+            Behittimer = 0;
         }
 
         //技能1攻击

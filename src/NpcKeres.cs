@@ -168,9 +168,8 @@ public class NpcKeres : MonoBehaviour
                 HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
                 Instantiate(this.HPxianshi, this.transform.position, Quaternion.identity);
             }
-            // Unlike the skills, a normal attack does not reset Behittimer, so after a finished
-            // stun it pauses only one frame.
             BeHiting = true;
+            Behittimer = 0;
         }
 
         //技能1攻击

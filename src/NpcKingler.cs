@@ -139,6 +139,7 @@ public class NpcKingler : MonoBehaviour {
 				Instantiate(HPxianshi,transform.position,Quaternion.identity);
 			}
 			BeHiting = true;
+			Behittimer=0;
 		}
 
 		//____ 技能1命中 ____

@@ -149,6 +149,7 @@ public class NpcLemegeton : MonoBehaviour {
 				Instantiate(HPxianshi,transform.position,Quaternion.identity);
 			}
 			BeHiting = true;
+			Behittimer=0;
 		}
 
 		//____ 技能1命中 ____

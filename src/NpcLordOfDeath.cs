@@ -274,6 +274,7 @@ public class NpcLordOfDeath : MonoBehaviour
                     Instantiate(HPxianshi, this.transform.position, Quaternion.identity);
                 }
                 BeHiting = true;
+                Behittimer = 0;
             }
             if (FYZ == true)
             {

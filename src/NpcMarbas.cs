@@ -161,6 +161,7 @@ public class NpcMarbas : MonoBehaviour
                 Instantiate(HPxianshi, transform.position, Quaternion.identity);
             }
             BeHiting = true;
+            Behittimer = 0;
         }
         if (other.gameObject.tag == "HitJN1" && HP > 0)
         {

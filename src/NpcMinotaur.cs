@@ -153,6 +153,7 @@ public class NpcMinotaur : MonoBehaviour {
 
 
 			BeHiting = true;
+			Behittimer = 0f;
 		}
     	
 		if (other.gameObject.tag == "HitJN1"&&HP>0)

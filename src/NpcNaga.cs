@@ -150,6 +150,7 @@ public class NpcNaga : MonoBehaviour
 				Instantiate (HPxianshi, transform.position, Quaternion.identity);
 			}
         	BeHiting = true;
+        	Behittimer = 0f;
 			}
     	
         

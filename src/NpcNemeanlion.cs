@@ -151,6 +151,7 @@ public class NpcNemeanlion : MonoBehaviour {
             }
             
             BeHiting = true;
+            Behittimer = 0;
 		}
         // All three skill tags deal no damage to this boss. They always show "Invalid!!" and force
         // a dodge.

@@ -115,9 +115,8 @@ public class NpcPolymnia : MonoBehaviour {
                 Instantiate(HPxianshi, transform.position, Quaternion.identity);
             }
 
-            // The basic attack does not reset Behittimer. Only the skill branches restart the 0.3
-            // s delay.
             BeHiting = true;
+            Behittimer = 0;
         }
         // Each skill tag uses the same hit and crit rolls as the basic attack, with that skill's
         // own Player attack value.

@@ -192,6 +192,7 @@ public class NpcRotWorm : MonoBehaviour
             }
             //显示结束
             BeHiting = true;
+            Behittimer = 0f;
         }
 
         if (other.gameObject.tag == "HitJN1" && HP > 0)

@@ -177,8 +177,8 @@ public class NpcStalker : MonoBehaviour
                 HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
                 Instantiate(HPxianshi, transform.position, Quaternion.identity);
             }
-            // Normal hits leave Behittimer as it is, unlike the skill hits below.
             BeHiting = true;
+            Behittimer = 0;
         }
         
         //被玩家“近战技能1”命中，触发动画

@@ -173,8 +173,8 @@ public class NpcSwallowed : MonoBehaviour
                 HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
                 Instantiate(HPxianshi, transform.position, Quaternion.identity);
             }
-            // Normal hits leave Behittimer as it is; skill hits restart it.
             BeHiting = true;
+            Behittimer = 0;
         }
         
         //被玩家“近战技能1”命中，触发动画

@@ -80,7 +80,7 @@ public class NpcSwampWorm : MonoBehaviour {
             {
                 Behittimer += Time.deltaTime;
 
-                // Movement resumes after 1 s of accumulated pause. Skill hits reset Behittimer,
+                // Movement resumes after 1 s of accumulated pause. Each hit resets Behittimer,
                 // which restarts the full second.
                 if (Behittimer >= 1)
                 {
@@ -176,8 +176,8 @@ public class NpcSwampWorm : MonoBehaviour {
                 HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
                 Instantiate(HPxianshi, transform.position, Quaternion.identity);
             }
-            // A HitPt hit leaves Behittimer as it is, unlike the skill hits below.
             BeHiting = true;
+            Behittimer = 0;
 
         }
 

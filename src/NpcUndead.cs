@@ -202,8 +202,8 @@ public class NpcUndead : MonoBehaviour {
                 Instantiate(HPxianshi, transform.position, Quaternion.identity);
             }
 
-            // A HitPt hit leaves Behittimer as it is, while skill hits reset it to 0.
             BeHiting = true;
+            Behittimer = 0;
 
         }
 

@@ -60,7 +60,7 @@ public class NpcWereWolf : MonoBehaviour
         }
         if (BeHiting && HP > 0)
         {
-            // Walking resumes 0.5 s after the last skill hit, but only while not attacking. Hiting
+            // Walking resumes 0.5 s after the last hit, but only while not attacking. Hiting
             // stays true until the castle trigger is left.
             if (!Hiting && (Behittimer += Time.deltaTime) >= 0.5f)
             {
@@ -139,8 +139,8 @@ public class NpcWereWolf : MonoBehaviour
                 HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
                 Instantiate(HPxianshi, transform.position, Quaternion.identity);
             }
-            // Behittimer is left running here, so repeated normal hits do not lengthen the pause.
             BeHiting = true;
+            Behittimer = 0f;
         }
         if (other.gameObject.tag == "HitJN1" && HP > 0)
         {

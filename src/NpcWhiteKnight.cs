@@ -291,6 +291,7 @@ public class NpcWhiteKnight : MonoBehaviour
                     Instantiate(HPxianshi, transform.position, Quaternion.identity);
                 }
                 BeHiting = true;
+                Behittimer = 0;
             }
             else if (Zhaning == true)
             {

@@ -167,6 +167,7 @@ public class NpcWildBear : MonoBehaviour {
             }
 
             BeHiting = true;
+            Behittimer = 0;
         }
 
         if (other.gameObject.tag == "HitJN1" && HP > 0)

@@ -171,6 +171,7 @@ public class NpcWildYak : MonoBehaviour
                 Instantiate(HPxianshi, transform.position, Quaternion.identity);
             }
             BeHiting = true;
+            Behittimer = 0;
         }
 
 

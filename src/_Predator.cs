@@ -137,6 +137,7 @@ public class _Predator : MonoBehaviour {
 
 			// Set on a miss as well, so any contact starts the pause.
 			BeHiting = true;
+			Behittimer = 0;
 		}
 
 		if (other.gameObject.tag == "HitJN1" && HP>0) {

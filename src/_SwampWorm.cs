@@ -132,6 +132,7 @@ public class _SwampWorm : MonoBehaviour {
 
 			// Set on a miss too, so any contact starts the pause.
 			BeHiting = true;
+			Behittimer = 0;
 		}
 
 		if (other.gameObject.tag == "HitJN1" && HP>0) {

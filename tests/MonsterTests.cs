@@ -48,6 +48,14 @@ public class MonsterTests
         World.Touch("HitPt", m.transform.position);
         Assert.Equal(rolls ? hp : hp - Player.PtAttack, HP(m));
         Assert.Equal(rolls, Frames.Objects.Any(o => o.GetComponent<TextMesh>()?.text == "Miss!!"));
+        if (t.GetField("BeHiting", BindingFlags.Instance | BindingFlags.NonPublic) != null)
+        {
+            Player.HitRate = 100;
+            World.Wait(1.5f);
+            World.Touch("HitPt", m.transform.position);
+            World.Wait(0.1f);
+            Assert.True((bool)World.Field(m, "BeHiting"), "a hit after an earlier stagger has run out staggers again");
+        }
 
         if (rolls)
         {
