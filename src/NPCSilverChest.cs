@@ -42,11 +42,11 @@ public class NpcSilverChest : MonoBehaviour
     void Update()
     {
 
-        // This clock runs from spawn regardless of HP, including during the opening animation.
+        // This clock runs from spawn; an opened chest is left to its opening animation.
         // Destroy is deferred to the end of the frame, so the explosion can still use this
         // transform afterwards.
         Dead += Time.deltaTime;
-        if (Dead >= 30)
+        if (Dead >= 30 && HP > 0)
         {
             NPC.NPCdead--;
             Destroy(this.gameObject);

@@ -40,9 +40,9 @@ public class NpcChest : MonoBehaviour {
 	void Update () {
 		
 		//宝箱消失
-		if ((Dead += Time.deltaTime) >= 30) {
-			// Expiry runs regardless of HP. Destroy takes effect at frame end, so transform is
-			// still valid for the explosion spawned below.
+		if ((Dead += Time.deltaTime) >= 30 && HP > 0) {
+			// Expiry only takes an unopened chest. Destroy takes effect at frame end, so transform
+			// is still valid for the explosion spawned below.
 			NPC.NPCdead--;
 			Destroy (gameObject);
 			GameObject Baozhaclone1 = (GameObject)Instantiate (this.Baozha, transform.position, transform.rotation);

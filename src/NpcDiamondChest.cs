@@ -31,7 +31,7 @@ public class NpcDiamondChest : MonoBehaviour
     void Update()
     {
         // Dead holds the chest's lifetime in seconds, not a death flag.
-        if ((Dead += Time.deltaTime) >= 30f)
+        if ((Dead += Time.deltaTime) >= 30f && HP > 0)
         {
             NPC.NPCdead -= 1;
             Destroy(gameObject);

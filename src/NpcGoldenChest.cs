@@ -33,9 +33,9 @@ public class NpcGoldenChest : MonoBehaviour
 
         void Update()
         {
-            // Counts from Start whether or not the chest is being hit; at 30 seconds it is removed
-            // with no gold paid.
-            if ((Dead += Time.deltaTime) >= 30)
+            // Counts from Start whether or not the chest is being hit; at 30 seconds an unopened
+            // chest is removed with no gold paid.
+            if ((Dead += Time.deltaTime) >= 30 && HP > 0)
             {
                 NPC.NPCdead--;
                 Destroy(gameObject);
@@ -44,8 +44,6 @@ public class NpcGoldenChest : MonoBehaviour
                 Instantiate(Baozha,transform.position,transform.rotation);
             }
 
-            // The timeout and the death timer are independent; if both reach their limit on the
-            // same frame, NPCdead is decremented twice.
             if (HP <= 0)
             {
                 ADGoldenChest.Play("ON");//死亡动画

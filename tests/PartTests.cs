@@ -291,5 +291,15 @@ public class PartTests
         World.Wait(0.2f);
         Assert.True(World.Gone(c));
         Assert.Equal(level + 1, Game.level);
+
+        World.Wait(0.04f);
+        c = Frames.Objects.Select(o => o.GetComponent(chest)).First(x => x != null);
+        int paid = Game.Gold + Game.Diamonds;
+        World.Wait(28.5f);
+        World.SetField(c, "HP", 1);
+        World.Touch("HitPt", c.transform.position);
+        World.Wait(3.1f);
+        Assert.True(Game.Gold + Game.Diamonds > paid, "a chest opened near the end of its thirty seconds still pays");
+        Assert.Equal(level + 2, Game.level);
     }
 }
