@@ -87,7 +87,7 @@ public class NpcNaga : MonoBehaviour
 			}
 		}
 			
-		if ((HitCd += Time.deltaTime) >= 15f) {
+		if ((HitCd += Time.deltaTime) >= 15f && HP > 0) {
 				ADNaga.Play ("Hit");
              	// Each summon spawns a _SwampWorm and a zhen at each of the three points.
              	Instantiate (_SwampWorm, Hitdian1.transform.position, Hitdian1.transform.rotation);
@@ -103,7 +103,7 @@ public class NpcNaga : MonoBehaviour
 			// FHZ spawns once FYtimer reaches 15 s; FY then blocks further spawns while it stays
 			// true.
 			if (!FY) {
-				if ((FYtimer = FYtimer + Time.deltaTime) >= 15f) {
+				if ((FYtimer = FYtimer + Time.deltaTime) >= 15f && HP > 0) {
 					Instantiate (FHZ, transform.position,transform.rotation);
 					FY=true;
 				}

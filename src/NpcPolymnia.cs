@@ -65,8 +65,7 @@ public class NpcPolymnia : MonoBehaviour {
                 BeHiting = false;
                 }
             }
-    // This branch has no HP check, so attacks keep firing during the 3 second death delay.
-    if ((HitCd += Time.deltaTime) >= 4f)
+    if ((HitCd += Time.deltaTime) >= 4f && HP > 0)
         {
             // The integer Range(0, 3) gives 0..2, so Hitdian needs at least three entries or this
             // throws.

@@ -177,6 +177,22 @@ public class PartTests
     }
 
     [Fact]
+    public void ABossThatFallsJustBeforeItsSummonSummonsNothingWhileItDies()
+    {
+        World.Battle<NpcNaga>();
+        World.Wait(4.5f);
+        World.SetField(World.Get<NpcNaga>(), "HP", 0);
+        World.Wait(0.6f);
+        Assert.DoesNotContain(Frames.Objects, o => o.GetComponent<_SwampWorm>() != null);
+        World.Reset();
+        World.Battle<NpcPolymnia>();
+        World.Wait(3.5f);
+        World.SetField(World.Get<NpcPolymnia>(), "HP", 0);
+        World.Wait(0.6f);
+        Assert.DoesNotContain(Frames.Objects, o => o.GetComponent<SBstart>() != null);
+    }
+
+    [Fact]
     public void PolymniasSnowballRollsOutAndHitsTheCastle()
     {
         World.Quiet();
