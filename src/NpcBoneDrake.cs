@@ -115,7 +115,7 @@ public class NpcBoneDrake : MonoBehaviour
         // HitCd is shared with the climb and resume blocks below.
         if (gameObject.transform.position.y - player.transform.position.y <= 3&&HP>0&&Hiting == false)
         {
-            if ((HitCd += Time.deltaTime) >= 3f)
+            if (HitCd >= 3f)
             {
                 ADBoneDrake.Play("Hit");
                 Hiting = true;
@@ -158,7 +158,7 @@ public class NpcBoneDrake : MonoBehaviour
         // Once the cooldown passes 3, downward movement resumes.
         if (Hiting == false)
         {
-            if ((HitCd += Time.deltaTime) >= 3f && HP > 0)
+            if (HitCd >= 3f && HP > 0)
             {
                 MoveSpeed = -0.5f;
             }

@@ -107,7 +107,7 @@ public class NpcFlameDragon : MonoBehaviour {
         // does every position below it.
         if ((gameObject.transform.position.y - player.transform.position.y <= 3f) && HP > 0 && !Hiting)
         {
-            if ((HitCd += Time.deltaTime) >= 3f)
+            if (HitCd >= 3f)
             {
                 ADFlameDragon.Play("Hit");
                 Hiting = true;
@@ -143,7 +143,7 @@ public class NpcFlameDragon : MonoBehaviour {
         }
         if (!Hiting)
         {
-            if ((HitCd += Time.deltaTime) >= 3f && HP > 0)
+            if (HitCd >= 3f && HP > 0)
             {
                 MoveSpeed = -0.5f;
             }

@@ -193,6 +193,23 @@ public class PartTests
     }
 
     [Fact]
+    public void TheDragonsClimbForThreeSecondsAfterTheirBreath()
+    {
+        void Climbs<T>() where T : Component
+        {
+            World.Reset();
+            T dragon = World.Battle<T>();
+            for (int i = 0; i < 5000 && !Frames.Objects.Any(o => o.GetComponent<NPCfasheLoop>() != null); i++) Frames.Play();
+            World.Wait(3.1f);
+            float y = dragon.transform.position.y;
+            World.Wait(2.5f);
+            Assert.True(dragon.transform.position.y > y + 2, typeof(T).Name + " still climbs");
+        }
+        Climbs<NpcFlameDragon>();
+        Climbs<NpcBoneDrake>();
+    }
+
+    [Fact]
     public void PolymniasSnowballRollsOutAndHitsTheCastle()
     {
         World.Quiet();
