@@ -43,6 +43,7 @@ public class NpcCyclops : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Wait = true;
+		Dead = Hit1 = Hit2 = BeHit1 = BeHit2 = false;
 		Game.NpcName = "[英雄] 独眼巨人";
 		ADtou = tou.GetComponent<Animator> ();
 		// Grows with the square of the level, e.g. level 3 gives 120+100*9 = 1020.

@@ -36,6 +36,7 @@ public class NpcDarkDragon : MonoBehaviour
     void Start()
     {
         Game.NpcName = "[神] 深渊巨龙";
+        Dead = false;
         ADDarkDragon = DarkDragon.GetComponent<Animator>();
         // Scales with the square of the level. At level 2 that is 1000 + 150*4 = 1600 HP, and ATK
         // is 35 + 90 = 125.

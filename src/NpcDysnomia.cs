@@ -38,6 +38,7 @@ public class NpcDysnomia : MonoBehaviour
     void Start()
     {
         Game.NpcName = "[英雄] 剑魔";
+        Dead = false;
         ADDysnomia = Dysnomia.GetComponent<Animator>();
         // Level 2 example: HP = 70 + 45*2*2 = 250 and ATK = 50 + 150*2 = 350.
         HP = 70 + 45 * Game.level * Game.level;

@@ -31,6 +31,7 @@ using UnityEngine;
     // Use this for initialization
     void Start () {
         Game.NpcName = "[英雄] 双子星";
+        Dead = false;
         ADGemini1 = Gemini1.GetComponent<Animator>();
         // Scales with the square of the level, e.g. level 3 gives 70 + 50*9 = 520 HP; NpcGemini2
         // computes the same value.

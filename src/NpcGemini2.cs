@@ -36,6 +36,7 @@ using UnityEngine;
     void Start () {
         // Both twins write the same display name, so the order of Start calls does not matter.
         Game.NpcName = "[英雄] 双子星";
+        Dead = false;
         ADGemini2 = Gemini2.GetComponent<Animator>();
         // Same scaling as NpcGemini1, so both twins begin with equal HP, e.g. level 2 gives 70 +
         // 200 = 270.

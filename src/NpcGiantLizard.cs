@@ -40,6 +40,7 @@ public class NpcGiantLizard : MonoBehaviour
         void Start()
         {
             Game.NpcName = "[英雄] 巨大蜥蜴";
+            Dead = false;
             ADGiantLizard = GiantLizard.GetComponent<Animator>();//获取动画
             // Grows with the square of the level, e.g. level 3 gives 100 + 80*9 = 820.
             HP = 100 + 80 * Game.level * Game.level;//最大生命

@@ -45,6 +45,7 @@ public class NpcNaga : MonoBehaviour
     void Start()
     {
         Game.NpcName = "[英雄] 蓝海娜迦";
+        Dead = false;
         ADNaga = Naga.GetComponent<Animator>();
         // Level 2 gives 55 + 50*4 = 255 HP.
         HP = 55 + (50 * Game.level * Game.level);

@@ -74,6 +74,7 @@ public class NpcWhiteKnight : MonoBehaviour
     void Start()
     {
         Game.NpcName = "[神] 白骑士";
+        Hiting1 = false;
 
         ADWhiteKnight = WhiteKnight.GetComponent<Animator>();
 

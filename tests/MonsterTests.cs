@@ -12,9 +12,9 @@ public class MonsterTests
     public static IEnumerable<object[]> All => Scenes.Monsters.Append(typeof(NpcWhiteKnight)).Select(t => new object[] { t });
 
     /// <summary>"playing" at the level, its spawner bringing the monster's prefab; returns the monster.</summary>
-    static Component Battle(Type t, int level)
+    static Component Battle(Type t, int level, bool fresh = true)
     {
-        World.Reset();
+        if (fresh) World.Reset();
         Player.PtJclv = 2;
         Game.level = level;
         Frames.Load("playing");
@@ -57,7 +57,7 @@ public class MonsterTests
             Assert.True((bool)World.Field(m, "BeHiting"), "a hit after an earlier stagger has run out staggers again");
         }
 
-        if (rolls)
+        int Strike()
         {
             NpcDarkDragon.DarkDragonPower = 3;
             // The Cyclops' wait ends with a roll, 1 holds out a hand and 2 strikes: end it with a 2.
@@ -68,11 +68,16 @@ public class MonsterTests
             }
             int before = Player.Hp;
             for (int i = 0; i < 2000 && Player.Hp == before; i++) Frames.Play();
-            Assert.True(Player.Hp < before, "strikes the castle");
+            return before - Player.Hp;
+        }
+        if (rolls)
+        {
+            int lost = Strike();
+            Assert.True(lost > 0, "strikes the castle");
             FieldInfo atk = t.GetField("ATK", BindingFlags.Instance | BindingFlags.NonPublic);
             int strike = atk == null ? 0 : Mathf.Clamp((int)atk.GetValue(m) - Player.Def, 1, (int)atk.GetValue(m));
             if (strike > 0 && t != typeof(NpcWhiteKnight) && t != typeof(NpcDarkDragon))
-                Assert.Equal(0, (before - Player.Hp) % strike);
+                Assert.Equal(0, lost % strike);
         }
 
         int level = Game.level, paid = Game.Gold + Game.Diamonds;
@@ -86,5 +91,11 @@ public class MonsterTests
         }
         Assert.True(Game.Gold + Game.Diamonds > paid, "pays");
         Assert.Equal(level + 1, Game.level); // the twins each pay, and their level counts both
+        if (rolls)
+        {
+            // Met again in the same run, as a restart after a game over brings it, it fights as before.
+            m = Battle(t, level, fresh: false);
+            Assert.True(Strike() > 0, "strikes the castle when met again");
+        }
     }
 }

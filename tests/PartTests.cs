@@ -110,6 +110,46 @@ public class PartTests
     }
 
     [Fact]
+    public void ABossMetAgainAfterOneFellMidAttackFightsAsTheFirstDid()
+    {
+        T Again<T>(T first) where T : Component
+        {
+            World.SetField(first, "HP", 0);
+            World.Wait(4.5f);
+            return World.Battle<T>();
+        }
+        Again(World.Battle<NpcDarkDragon>());
+        World.Wait(7.1f);
+        Assert.Equal(5, Frames.Objects.Count(o => o.GetComponent<DarkDragonGJ>() != null));
+
+        World.Reset();
+        Again(World.Battle<NpcNaga>());
+        World.Wait(15.1f);
+        Assert.Contains(Frames.Objects, o => o.GetComponent<FHZ>() != null);
+
+        World.Reset();
+        NpcCyclops cyclops = World.Battle<NpcCyclops>();
+        NpcCyclops.Wait = false;
+        World.SetField(cyclops, "temp", 2);
+        World.Wait(0.1f);
+        cyclops = Again(cyclops);
+        NpcCyclops.Wait = false;
+        World.SetField(cyclops, "temp", 1);
+        World.Wait(0.1f);
+        Assert.True(NpcCyclops.BeHit1 || NpcCyclops.BeHit2, "the Cyclops holds out a hand");
+
+        World.Reset();
+        NpcWhiteKnight knight = World.Battle<NpcWhiteKnight>();
+        World.SetField(knight, "ZKing", false);
+        World.SetField(knight, "temp", 1);
+        World.Wait(0.1f);
+        knight = Again(knight);
+        World.Touch("HitPt", knight.transform.position);
+        World.Wait(0.4f);
+        Assert.Equal("BeHit", knight.WhiteKnight.GetComponent<Animator>().state);
+    }
+
+    [Fact]
     public void TheWhiteKnightsSwordOrbFiresItsWaveOrBurstsWhenHit()
     {
         World.Quiet();
