@@ -10,6 +10,7 @@ public class DarkDragonGJ : MonoBehaviour
 	public GameObject HPxianshi;
 	int Bj;
 	int HP=18;
+	bool Jihe;
 	public GameObject qiuXS;
 // Update is called once per frame
 void Update () 
@@ -28,9 +29,10 @@ void Update ()
 void OnTriggerStay(Collider other)
 	{
 	// OnTriggerStay fires each physics step of contact, but the object is removed at frame end, so
-	// power is meant to rise once per orb.
-	if(other.gameObject.tag=="JIheGJ")
+	// Jihe keeps power to one rise per orb.
+	if(other.gameObject.tag=="JIheGJ"&&!Jihe)
 		{
+		Jihe=true;
 		NpcDarkDragon.DarkDragonPower++;
 		Destroy(gameObject);
 		Debug.Log("power+1");

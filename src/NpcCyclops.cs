@@ -126,7 +126,7 @@ public class NpcCyclops : MonoBehaviour {
 				//动画播放
 				ADshou2.Play("Hit1");
 				//移动方式
-				shou2.transform.position = new Vector3(Mathf.MoveTowards(shou2.transform.position.x,1f,Time.deltaTime*2f),Mathf.MoveTowards(shou2.transform.position.y,-2f,Time.deltaTime*10f),shou1.transform.position.z);
+				shou2.transform.position = new Vector3(Mathf.MoveTowards(shou2.transform.position.x,1f,Time.deltaTime*2f),Mathf.MoveTowards(shou2.transform.position.y,-2f,Time.deltaTime*10f),shou2.transform.position.z);
 				if((Hit2timer += Time.deltaTime)>=0.5){
 					Instantiate(NpcHit,Playerjuli.transform.position,Playerjuli.transform.rotation);
 					Player.HpDown -= Mathf.Clamp(ATK - Player.Def,1,ATK);
@@ -176,7 +176,7 @@ public class NpcCyclops : MonoBehaviour {
 				BeHit2 = true;
 				ADshou2.Play("BeHit1");
 				//移动方式
-				shou2.transform.position = new Vector3(Mathf.MoveTowards(shou2.transform.position.x,1f,Time.deltaTime*1.5f),Mathf.MoveTowards(shou2.transform.position.y,1f,Time.deltaTime*7f),shou1.transform.position.z);
+				shou2.transform.position = new Vector3(Mathf.MoveTowards(shou2.transform.position.x,1f,Time.deltaTime*1.5f),Mathf.MoveTowards(shou2.transform.position.y,1f,Time.deltaTime*7f),shou2.transform.position.z);
 				shou2.GetComponent<BoxCollider>().center = new Vector3(0.1f,0.17f,0);
 				shou2.GetComponent<BoxCollider>().size   = new Vector3(3.09f,1.5f,3.1f);
 				if((BeHit1timer += Time.deltaTime)>=5f){

@@ -39,7 +39,7 @@ public class UIGamestart : MonoBehaviour {
             if ((timer += Time.deltaTime) > 2)
             {
                 baiguang.GetComponent<TweenAlpha>().PlayForward();
-                if ((timer += Time.deltaTime) > 3)
+                if (timer > 3)
                 {
                     // A level above 1 resumes in "playing"; 1 or less, including 0, goes to "say".
                     if (Game.level > 1)

@@ -35,11 +35,8 @@ public class _Q2 : MonoBehaviour {
             Destroy(gameObject);
         }
 
-        // && binds tighter than ||, so this reads (partner dead and self alive) or YC off; the YC
-        // case fires even when this orb's HP is already zero.
-        if (_Q1.HP <= 0 && HP > 0 || NpcLordOfDeath.YC == false) {
-            // If the HP block above also ran this frame, the burst effect is spawned twice, since
-            // Destroy waits until frame end.
+        // Partner dead or YC off, while this orb still lives; its own death is the block above.
+        if ((_Q1.HP <= 0 || NpcLordOfDeath.YC == false) && HP > 0) {
             NpcLordOfDeath.YCover = true;
             NpcLordOfDeath.HaveQ = false;
             NpcLordOfDeath.YC = false;

@@ -24,9 +24,9 @@ public class ScreenTests
         Assert.Equal("最高纪录：03-05  蝎子", World.Label("UIGamestart.zuigaolevel"));
         Assert.Equal("【 开 始 】", World.Label("UIGamestart.dangqianlevel"));
         World.Click("UIGamestart");
-        World.Wait(2);
+        World.Wait(2.9f);
         Assert.Equal("start", Application.loadedLevelName);
-        World.Wait(1);
+        World.Wait(0.2f);
         Assert.Equal("say", Application.loadedLevelName);
     }
 
@@ -38,7 +38,7 @@ public class ScreenTests
         World.Load("start");
         Assert.Equal("当前进度：00-02  蝎子", World.Label("UIGamestart.dangqianlevel"));
         World.Click("UIGamestart");
-        World.Wait(3);
+        World.Wait(3.1f);
         Assert.Equal("playing", Application.loadedLevelName);
         Assert.Equal(2, Game.level);
     }
