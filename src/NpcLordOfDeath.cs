@@ -52,6 +52,7 @@ public class NpcLordOfDeath : MonoBehaviour
     void Start()
     {
         Game.NpcName = "[英雄] 死亡骑士";
+        YC = YCover = HaveQ = FYZ = false;
         ADLordOfDeath = LordOfDeath.GetComponent<Animator>();
         // Level 2 gives 100 + 80*2*2 = 420.
         HP = 100 + 80 * Game.level * Game.level;
@@ -164,9 +165,9 @@ public class NpcLordOfDeath : MonoBehaviour
             this.gameObject.transform.position = new Vector3(0, 3, transform.position.z);
             MoveSpeed = 0;
             Zouwei = 0;
-            // Spirits spawn only while the static HaveQ is false. This class sets it true but
-            // never clears it, so later channels spawn nothing unless it is reset outside this
-            // class.
+            // Spirits spawn only while the static HaveQ is false. This class sets it true and
+            // clears it only in Start, so later channels spawn nothing unless it is reset outside
+            // this class.
             if (temp == 1 && HaveQ == false)
             {
                 Instantiate(YCbaozha, this.transform.position, this.transform.rotation);

@@ -128,6 +128,13 @@ public class PartTests
         Assert.Contains(Frames.Objects, o => o.GetComponent<FHZ>() != null);
 
         World.Reset();
+        NpcLordOfDeath lord = World.Battle<NpcLordOfDeath>();
+        World.Wait(10.1f);
+        Again(lord);
+        World.Wait(1);
+        Assert.False(NpcLordOfDeath.YC || NpcLordOfDeath.FYZ, "the Lord of Death waits ten seconds for his channel, unshielded");
+
+        World.Reset();
         NpcCyclops cyclops = World.Battle<NpcCyclops>();
         NpcCyclops.Wait = false;
         World.SetField(cyclops, "temp", 2);
