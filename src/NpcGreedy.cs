@@ -143,7 +143,7 @@ public class NpcGreedy : MonoBehaviour
                         // crit, cyan a miss.
                         HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0f, 0f);
                         HPxianshi.GetComponent<TextMesh>().text = "-" + Player.PtAttack;
-                        UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);
+                        Instantiate(HPxianshi, transform.position, Quaternion.identity);
                     }
                     if (Bj <= Player.Crit)
                     {
@@ -154,7 +154,7 @@ public class NpcGreedy : MonoBehaviour
                         ADGreedy.Play("BeHit");
                         HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0.5f, 0f);
                         HPxianshi.GetComponent<TextMesh>().text = "-" + (int)(Player.PtAttack * 1.5);
-                        UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);
+                        Instantiate(HPxianshi, transform.position, Quaternion.identity);
                     }
                 }
 
@@ -163,7 +163,7 @@ public class NpcGreedy : MonoBehaviour
                 {
                     HPxianshi.GetComponent<TextMesh>().color = new Color(0f, 0.8f, 1f);
                     HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
-                    UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);
+                    Instantiate(HPxianshi, transform.position, Quaternion.identity);
                 }
                 // BeHiting stops the walk in Update until the 0.3 s wait ends.
                 BeHiting = true;
@@ -185,7 +185,7 @@ public class NpcGreedy : MonoBehaviour
                         ADGreedy.Play("BeHit");
                         HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0f, 0f);
                         HPxianshi.GetComponent<TextMesh>().text = "-" + Player.JN1Attack;
-                        UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);
+                        Instantiate(HPxianshi, transform.position, Quaternion.identity);
                     }
                     if (Bj <= Player.Crit)
                     {
@@ -193,7 +193,7 @@ public class NpcGreedy : MonoBehaviour
                         ADGreedy.Play("BeHit");
                         HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0.5f, 0f);
                         HPxianshi.GetComponent<TextMesh>().text = "-" + (int)(Player.JN1Attack * 1.5);
-                        UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);
+                        Instantiate(HPxianshi, transform.position, Quaternion.identity);
                     }
                 }
                 //Miss
@@ -201,7 +201,7 @@ public class NpcGreedy : MonoBehaviour
                 {
                     HPxianshi.GetComponent<TextMesh>().color = new Color(0f, 0.8f, 1f);
                     HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
-                    UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);
+                    Instantiate(HPxianshi, transform.position, Quaternion.identity);
                 }
                 BeHiting = true;
                 Behittimer = 0;
@@ -222,9 +222,9 @@ public class NpcGreedy : MonoBehaviour
                         ADGreedy.Play("BeHit");
                         HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0f, 0f);
                         HPxianshi.GetComponent<TextMesh>().text = "-" + Player.JN2Attack;
-                        UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);    //被击碎齿轮技能击中之爆字
+                        Instantiate(HPxianshi, transform.position, Quaternion.identity);    //被击碎齿轮技能击中之爆字
                         // The skill effect appears only on a hit or a crit, never on a miss.
-                        UnityEngine.Object.Instantiate(JN2jz, transform.position, transform.rotation);
+                        Instantiate(JN2jz, transform.position, transform.rotation);
                     }
                     if (Bj <= Player.Crit)
                     {
@@ -232,8 +232,8 @@ public class NpcGreedy : MonoBehaviour
                         ADGreedy.Play("BeHit");
                         HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0.5f, 0f);
                         HPxianshi.GetComponent<TextMesh>().text = "-" + (int)(Player.JN2Attack * 1.5);
-                        UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);   //被碎齿轮技能击中之暴字
-                        UnityEngine.Object.Instantiate(JN2jz, transform.position, transform.rotation);
+                        Instantiate(HPxianshi, transform.position, Quaternion.identity);   //被碎齿轮技能击中之暴字
+                        Instantiate(JN2jz, transform.position, transform.rotation);
                     }
                 }
                 //Miss
@@ -241,7 +241,7 @@ public class NpcGreedy : MonoBehaviour
                 {
                     HPxianshi.GetComponent<TextMesh>().color = new Color(0f, 0.8f, 1f);
                     HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
-                    UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);       //被碎齿轮技能击中之miss
+                    Instantiate(HPxianshi, transform.position, Quaternion.identity);       //被碎齿轮技能击中之miss
                 }
                 // Skills 2 and 3 push the enemy 0.2 units up world y, against its walk, whether
                 // they hit or miss.
@@ -271,8 +271,8 @@ public class NpcGreedy : MonoBehaviour
                         ADGreedy.Play("BeHit");
                         HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0f, 0f);
                         HPxianshi.GetComponent<TextMesh>().text = "-" + Player.JN3Attack;
-                        UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);    //被弹壳技能击中之爆字
-                        UnityEngine.Object.Instantiate(JN3jz, transform.position, transform.rotation);
+                        Instantiate(HPxianshi, transform.position, Quaternion.identity);    //被弹壳技能击中之爆字
+                        Instantiate(JN3jz, transform.position, transform.rotation);
                     }
                     if (Bj <= Player.Crit)
                     {
@@ -280,8 +280,8 @@ public class NpcGreedy : MonoBehaviour
                         ADGreedy.Play("BeHit");
                         HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0.5f, 0f);
                         HPxianshi.GetComponent<TextMesh>().text = "-" + (int)(Player.JN3Attack * 1.5);
-                        UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);   //被弹壳技能击中之暴字
-                        UnityEngine.Object.Instantiate(JN3jz, transform.position, transform.rotation);
+                        Instantiate(HPxianshi, transform.position, Quaternion.identity);   //被弹壳技能击中之暴字
+                        Instantiate(JN3jz, transform.position, transform.rotation);
                     }
                 }
                 //Miss
@@ -289,7 +289,7 @@ public class NpcGreedy : MonoBehaviour
                 {
                     HPxianshi.GetComponent<TextMesh>().color = new Color(0f, 0.8f, 1f);
                     HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
-                    UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);       //被弹壳技能击中之miss
+                    Instantiate(HPxianshi, transform.position, Quaternion.identity);       //被弹壳技能击中之miss
                 }
                 // Same 0.2 push as skill 2, applied even on a miss.
                 GetComponent<Rigidbody>().position =
@@ -342,7 +342,7 @@ public class NpcGreedy : MonoBehaviour
 
                         HitCd = 0;
                         Debug.Log(Player.HpDown);
-                        UnityEngine.Object.Instantiate(NpcHit1, Hitdian.transform.position, Hitdian.transform.rotation);
+                        Instantiate(NpcHit1, Hitdian.transform.position, Hitdian.transform.rotation);
                     }
                 }
             }

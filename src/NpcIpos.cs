@@ -142,7 +142,7 @@ public class NpcIpos : MonoBehaviour
                         // crit, cyan a miss.
                         HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0f, 0f);
                         HPxianshi.GetComponent<TextMesh>().text = "-" + Player.PtAttack;
-                        UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);
+                        Instantiate(HPxianshi, transform.position, Quaternion.identity);
                     }
                     if (Bj <= Player.Crit)
                     {
@@ -153,7 +153,7 @@ public class NpcIpos : MonoBehaviour
                         ADIpos.Play("BeHit");
                         HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0.5f, 0f);
                         HPxianshi.GetComponent<TextMesh>().text = "-" + (int)(Player.PtAttack * 1.5);
-                        UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);
+                        Instantiate(HPxianshi, transform.position, Quaternion.identity);
                     }
                 }
 
@@ -162,7 +162,7 @@ public class NpcIpos : MonoBehaviour
                 {
                     HPxianshi.GetComponent<TextMesh>().color = new Color(0f, 0.8f, 1f);
                     HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
-                    UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);
+                    Instantiate(HPxianshi, transform.position, Quaternion.identity);
                 }
                 // BeHiting stops the walk in Update until the 0.3 s wait ends.
                 BeHiting = true;
@@ -184,7 +184,7 @@ public class NpcIpos : MonoBehaviour
                         ADIpos.Play("BeHit");
                         HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0f, 0f);
                         HPxianshi.GetComponent<TextMesh>().text = "-" + Player.JN1Attack;
-                        UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);
+                        Instantiate(HPxianshi, transform.position, Quaternion.identity);
                     }
                     if (Bj <= Player.Crit)
                     {
@@ -192,7 +192,7 @@ public class NpcIpos : MonoBehaviour
                         ADIpos.Play("BeHit");
                         HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0.5f, 0f);
                         HPxianshi.GetComponent<TextMesh>().text = "-" + (int)(Player.JN1Attack * 1.5);
-                        UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);
+                        Instantiate(HPxianshi, transform.position, Quaternion.identity);
                     }
                 }
                 //Miss
@@ -200,7 +200,7 @@ public class NpcIpos : MonoBehaviour
                 {
                     HPxianshi.GetComponent<TextMesh>().color = new Color(0f, 0.8f, 1f);
                     HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
-                    UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);
+                    Instantiate(HPxianshi, transform.position, Quaternion.identity);
                 }
                 BeHiting = true;
                 Behittimer = 0;
@@ -221,9 +221,9 @@ public class NpcIpos : MonoBehaviour
                         ADIpos.Play("BeHit");
                         HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0f, 0f);
                         HPxianshi.GetComponent<TextMesh>().text = "-" + Player.JN2Attack;
-                        UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);    //被击碎齿轮技能击中之爆字
+                        Instantiate(HPxianshi, transform.position, Quaternion.identity);    //被击碎齿轮技能击中之爆字
                         // The skill effect appears only on a hit or a crit, never on a miss.
-                        UnityEngine.Object.Instantiate(JN2jz, transform.position, transform.rotation);
+                        Instantiate(JN2jz, transform.position, transform.rotation);
                     }
                     if (Bj <= Player.Crit)
                     {
@@ -231,8 +231,8 @@ public class NpcIpos : MonoBehaviour
                         ADIpos.Play("BeHit");
                         HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0.5f, 0f);
                         HPxianshi.GetComponent<TextMesh>().text = "-" + (int)(Player.JN2Attack * 1.5);
-                        UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);   //被碎齿轮技能击中之暴字
-                        UnityEngine.Object.Instantiate(JN2jz, transform.position, transform.rotation);
+                        Instantiate(HPxianshi, transform.position, Quaternion.identity);   //被碎齿轮技能击中之暴字
+                        Instantiate(JN2jz, transform.position, transform.rotation);
                     }
                 }
                 //Miss
@@ -240,7 +240,7 @@ public class NpcIpos : MonoBehaviour
                 {
                     HPxianshi.GetComponent<TextMesh>().color = new Color(0f, 0.8f, 1f);
                     HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
-                    UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);       //被碎齿轮技能击中之miss
+                    Instantiate(HPxianshi, transform.position, Quaternion.identity);       //被碎齿轮技能击中之miss
                 }
                 // Skills 2 and 3 push the enemy 0.2 units up world y, against its walk, whether
                 // they hit or miss.
@@ -270,8 +270,8 @@ public class NpcIpos : MonoBehaviour
                         ADIpos.Play("BeHit");
                         HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0f, 0f);
                         HPxianshi.GetComponent<TextMesh>().text = "-" + Player.JN3Attack;
-                        UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);    //被弹壳技能击中之爆字
-                        UnityEngine.Object.Instantiate(JN3jz, transform.position, transform.rotation);
+                        Instantiate(HPxianshi, transform.position, Quaternion.identity);    //被弹壳技能击中之爆字
+                        Instantiate(JN3jz, transform.position, transform.rotation);
                     }
                     if (Bj <= Player.Crit)
                     {
@@ -279,8 +279,8 @@ public class NpcIpos : MonoBehaviour
                         ADIpos.Play("BeHit");
                         HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0.5f, 0f);
                         HPxianshi.GetComponent<TextMesh>().text = "-" + (int)(Player.JN3Attack * 1.5);
-                        UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);   //被弹壳技能击中之暴字
-                        UnityEngine.Object.Instantiate(JN3jz, transform.position, transform.rotation);
+                        Instantiate(HPxianshi, transform.position, Quaternion.identity);   //被弹壳技能击中之暴字
+                        Instantiate(JN3jz, transform.position, transform.rotation);
                     }
                 }
                 //Miss
@@ -288,7 +288,7 @@ public class NpcIpos : MonoBehaviour
                 {
                     HPxianshi.GetComponent<TextMesh>().color = new Color(0f, 0.8f, 1f);
                     HPxianshi.GetComponent<TextMesh>().text = "Miss!!";
-                    UnityEngine.Object.Instantiate(HPxianshi, transform.position, Quaternion.identity);       //被弹壳技能击中之miss
+                    Instantiate(HPxianshi, transform.position, Quaternion.identity);       //被弹壳技能击中之miss
                 }
                 // Same 0.2 push as skill 2, applied even on a miss.
                 GetComponent<Rigidbody>().position =
@@ -341,7 +341,7 @@ public class NpcIpos : MonoBehaviour
 
                         HitCd = 0;
                         Debug.Log(Player.HpDown);
-                        UnityEngine.Object.Instantiate(NpcHit1, Hitdian.transform.position, Hitdian.transform.rotation);
+                        Instantiate(NpcHit1, Hitdian.transform.position, Hitdian.transform.rotation);
                     }
                 }
             }

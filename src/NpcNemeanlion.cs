@@ -132,10 +132,10 @@ public class NpcNemeanlion : MonoBehaviour {
                 {
                     // Crits deal 1.5x damage, truncated. For example, PtAttack 7 gives (int)10.5 =
                     // 10.
-                    HP = HP - (int)((float)Player.PtAttack*1.5);
+                    HP = HP - (int)(Player.PtAttack*1.5);
                     ADNemeanlion.Play("BeHit");
                     HPxianshi.GetComponent<TextMesh>().color = new Color(1, 0.5f, 0);
-                    HPxianshi.GetComponent<TextMesh>().text = "-" + ((int)((float)Player.PtAttack*1.5)).ToString();
+                    HPxianshi.GetComponent<TextMesh>().text = "-" + ((int)(Player.PtAttack*1.5)).ToString();
                     Instantiate(HPxianshi, transform.position, Quaternion.identity);
                 }
 

@@ -100,9 +100,9 @@ public class NpcPolymnia : MonoBehaviour {
                 if (Bj <= Player.Crit)
                 {
                     // Crits deal 1.5x damage, truncated. For example, PtAttack 7 gives 10.
-                    HP = HP - (int)((float)Player.PtAttack * 1.5);
+                    HP = HP - (int)(Player.PtAttack * 1.5);
                     HPxianshi.GetComponent<TextMesh>().color = new Color(1, 0.5f, 0);
-                    HPxianshi.GetComponent<TextMesh>().text = "-" + ((int)((float)Player.PtAttack * 1.5)).ToString();
+                    HPxianshi.GetComponent<TextMesh>().text = "-" + ((int)(Player.PtAttack * 1.5)).ToString();
                     Instantiate(HPxianshi, transform.position, Quaternion.identity);
                 }
 
@@ -134,9 +134,9 @@ public class NpcPolymnia : MonoBehaviour {
                 }
                 if (Bj <= Player.Crit)
                 {
-                    HP = HP - (int)((float)Player.JN1Attack * 1.5);
+                    HP = HP - (int)(Player.JN1Attack * 1.5);
                     HPxianshi.GetComponent<TextMesh>().color = new Color(1, 0.5f, 0);
-                    HPxianshi.GetComponent<TextMesh>().text = "-" + ((int)((float)Player.JN1Attack * 1.5)).ToString();
+                    HPxianshi.GetComponent<TextMesh>().text = "-" + ((int)(Player.JN1Attack * 1.5)).ToString();
                     Instantiate(HPxianshi, transform.position, Quaternion.identity);
                 }
 
@@ -169,9 +169,9 @@ public class NpcPolymnia : MonoBehaviour {
                 }
                 if (Bj <= Player.Crit)
                 {
-                    HP = HP - (int)((float)Player.JN2Attack * 1.5);
+                    HP = HP - (int)(Player.JN2Attack * 1.5);
                     HPxianshi.GetComponent<TextMesh>().color = new Color(1, 0.5f, 0);
-                    HPxianshi.GetComponent<TextMesh>().text = "-" + ((int)((float)Player.JN2Attack * 1.5)).ToString();
+                    HPxianshi.GetComponent<TextMesh>().text = "-" + ((int)(Player.JN2Attack * 1.5)).ToString();
                     Instantiate(HPxianshi, transform.position, Quaternion.identity);
                     Instantiate(JN2jz, transform.position, transform.rotation);
                 }
@@ -203,9 +203,9 @@ public class NpcPolymnia : MonoBehaviour {
                 }
                 if (Bj <= Player.Crit)
                 {
-                    HP = HP - (int)((float)Player.JN3Attack * 1.5);
+                    HP = HP - (int)(Player.JN3Attack * 1.5);
                     HPxianshi.GetComponent<TextMesh>().color = new Color(1, 0.5f, 0);
-                    HPxianshi.GetComponent<TextMesh>().text = "-" + ((int)((float)Player.JN3Attack * 1.5)).ToString();
+                    HPxianshi.GetComponent<TextMesh>().text = "-" + ((int)(Player.JN3Attack * 1.5)).ToString();
                     Instantiate(HPxianshi, transform.position, Quaternion.identity);
                     Instantiate(JN3jz, transform.position, transform.rotation);
                 }

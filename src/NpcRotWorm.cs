@@ -173,12 +173,12 @@ public class NpcRotWorm : MonoBehaviour
                 if (Bj <= Player.Crit) //暴击伤害
                 {
                     // The cast truncates, so an attack of 9 deals 13, not 13.5.
-                    HP = HP - (int)((float)Player.PtAttack * 1.5f);
+                    HP = HP - (int)(Player.PtAttack * 1.5f);
                     ADRotWorm.Play("BeHit");
                     //伤害显示
                     HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0.5f, 0f);
                     HPxianshi.GetComponent<TextMesh>().text =
-                        "-" + ((int)((float)Player.PtAttack * 1.5f)).ToString();
+                        "-" + ((int)(Player.PtAttack * 1.5f)).ToString();
                     Instantiate(HPxianshi, transform.position, Quaternion.identity);
                 }
             }
@@ -213,12 +213,12 @@ public class NpcRotWorm : MonoBehaviour
 
                 if (Bj <= Player.Crit) //暴击伤害
                 {
-                    HP = HP - (int)((float)Player.JN1Attack * 1.5f);
+                    HP = HP - (int)(Player.JN1Attack * 1.5f);
                     ADRotWorm.Play("BeHit");
                     //伤害显示
                     HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0.5f, 0f);
                     HPxianshi.GetComponent<TextMesh>().text =
-                        "-" + ((int)((float)Player.JN1Attack * 1.5f)).ToString();
+                        "-" + ((int)(Player.JN1Attack * 1.5f)).ToString();
                     Instantiate(HPxianshi, transform.position, Quaternion.identity);
                 }
             }
@@ -256,12 +256,12 @@ public class NpcRotWorm : MonoBehaviour
 
                 if (Bj <= Player.Crit) //暴击伤害
                 {
-                    HP = HP - (int)((float)Player.JN2Attack * 1.5f);
+                    HP = HP - (int)(Player.JN2Attack * 1.5f);
                     ADRotWorm.Play("BeHit");
                     //伤害显示
                     HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0.5f, 0f);
                     HPxianshi.GetComponent<TextMesh>().text =
-                        "-" + ((int)((float)Player.JN2Attack * 1.5f)).ToString();
+                        "-" + ((int)(Player.JN2Attack * 1.5f)).ToString();
                     Instantiate(HPxianshi, transform.position, Quaternion.identity);
                     //伤害显示结束
                     //技能维持的效果显示
@@ -309,12 +309,12 @@ public class NpcRotWorm : MonoBehaviour
 
                 if (Bj <= Player.Crit) //暴击伤害
                 {
-                    HP = HP - (int)((float)Player.JN3Attack * 1.5f);
+                    HP = HP - (int)(Player.JN3Attack * 1.5f);
                     ADRotWorm.Play("BeHit");
                     //伤害显示
                     HPxianshi.GetComponent<TextMesh>().color = new Color(1f, 0.5f, 0f);
                     HPxianshi.GetComponent<TextMesh>().text =
-                        "-" + ((int)((float)Player.JN3Attack * 1.5f)).ToString();
+                        "-" + ((int)(Player.JN3Attack * 1.5f)).ToString();
                     Instantiate(HPxianshi, transform.position, Quaternion.identity);
                     //伤害显示结束
                     //技能维持的效果显示
