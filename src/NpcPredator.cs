@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Predator enemy: it walks along -transform.up toward the castle and sidesteps at random on x. It

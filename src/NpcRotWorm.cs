@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// Rot worm enemy: the same flow as the predator but slower and tougher. It staggers for 1 s,
