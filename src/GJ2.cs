@@ -9,7 +9,7 @@ public class GJ2 : MonoBehaviour
     private int HP = 1;
     public GameObject HPxianshi;
     private float GJtimer;
-    private float GJtemp;
+    private float GJdelay;
     public GameObject FasheGJ;
     public GameObject baozha;
 
@@ -18,8 +18,8 @@ public class GJ2 : MonoBehaviour
     {
         // Integer Range yields 1, 2 or 3 and is redrawn every frame, so firing waits at least 1 s
         // and happens no later than 3 s.
-        GJtemp = Random.Range(1, 4);
-        if ((GJtimer += Time.deltaTime) >= GJtemp && HP > 0 && NpcWhiteKnight.Hiting1)
+        GJdelay = Random.Range(1, 4);
+        if ((GJtimer += Time.deltaTime) >= GJdelay && HP > 0 && NpcWhiteKnight.Hiting1)
         {
             Instantiate(FasheGJ, transform.position, transform.rotation);
             Instantiate(baozha, transform.position, transform.rotation);

@@ -8,7 +8,7 @@ using UnityEngine;
 public class NpcSilverChest : MonoBehaviour
 {
     private int HP;
-    private float Dead;
+    private float Lifetimer;
 
     public GameObject SilverChest;
     Animator ADSilverChest;
@@ -45,8 +45,8 @@ public class NpcSilverChest : MonoBehaviour
         // This clock runs from spawn; an opened chest is left to its opening animation.
         // Destroy is deferred to the end of the frame, so the explosion can still use this
         // transform afterwards.
-        Dead += Time.deltaTime;
-        if (Dead >= 30 && HP > 0)
+        Lifetimer += Time.deltaTime;
+        if (Lifetimer >= 30 && HP > 0)
         {
             NPC.NPCdead--;
             Destroy(this.gameObject);

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class NpcChest : MonoBehaviour {
 	private int HP;
-	private float Dead;
+	private float Lifetimer;
 	public GameObject Chest;
 	private Animator ADChest;
 	private float Deadtimer;
@@ -40,7 +40,7 @@ public class NpcChest : MonoBehaviour {
 	void Update () {
 		
 		//宝箱消失
-		if ((Dead += Time.deltaTime) >= 30 && HP > 0) {
+		if ((Lifetimer += Time.deltaTime) >= 30 && HP > 0) {
 			// Expiry only takes an unopened chest. Destroy takes effect at frame end, so transform
 			// is still valid for the explosion spawned below.
 			NPC.NPCdead--;

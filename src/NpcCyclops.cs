@@ -21,11 +21,11 @@ public class NpcCyclops : MonoBehaviour {
 	public GameObject NpcHit;
 	public static bool Dead;
 	public static bool Wait;
-	private int   BeHittemp;
-	private int   Hittemp;
+	private int   BeHithand;
+	private int   Hithand;
 	private float Hittimer;
 	private float BeHittimer;
-	private int    temp;
+	private int    Mode;
 	//拍左
 	public static bool BeHit1;
 	private float BeHit1timer;
@@ -85,8 +85,8 @@ public class NpcCyclops : MonoBehaviour {
 			// Random.Range on ints excludes the top, so this is 1 or 2. It is re-rolled every
 			// waiting frame and only the roll on the frame the wait ends counts: 1 exposes a hand,
 			// 2 attacks.
-			temp = Random.Range (1,3);
-			Debug.Log ("模式转换"+temp);
+			Mode = Random.Range (1,3);
+			Debug.Log ("模式转换"+Mode);
 			if((Hittimer += Time.deltaTime)>=5f){
 				Wait = false;
 				Back = false;
@@ -97,13 +97,13 @@ public class NpcCyclops : MonoBehaviour {
 		// The hand choice is locked while an attack is under way, so one swing stays on the same
 		// hand.
 		if (!Hit1&&!Hit2&&HP>0) {
-			Hittemp = Random.Range (1,3);
+			Hithand = Random.Range (1,3);
 		}
 		
 		// The attack and exposed modes exclude each other through the Hit and BeHit flags.
-		if (HP>0&&temp==2&&!Wait&&!Back&&!BeHit1&&!BeHit2){
+		if (HP>0&&Mode==2&&!Wait&&!Back&&!BeHit1&&!BeHit2){
 			//左拳拔探
-			if(Hittemp ==1){
+			if(Hithand ==1){
 				Hit1 = true;
 				//动画播放
 				ADshou1.Play("Hit1");
@@ -121,7 +121,7 @@ public class NpcCyclops : MonoBehaviour {
 				}
 			}
 			//右拳拔探
-			if(Hittemp ==2){
+			if(Hithand ==2){
 				Hit2 = true;
 				//动画播放
 				ADshou2.Play("Hit1");
@@ -154,11 +154,11 @@ public class NpcCyclops : MonoBehaviour {
 
 		// Locked while a hand is exposed, so the same hand stays out for the full 5 s.
 		if (!BeHit1&&!BeHit2&&HP>0) {
-			BeHittemp = Random.Range(1,3);
+			BeHithand = Random.Range(1,3);
 		}
 
-		if (HP>0&&temp==1&&!Wait&&!Back&&!Hit1&&!Hit2){
-			if(BeHittemp ==1){
+		if (HP>0&&Mode==1&&!Wait&&!Back&&!Hit1&&!Hit2){
+			if(BeHithand ==1){
 				BeHit1 = true;
 				ADshou1.Play("BeHit1");
 				//移动方式
@@ -172,7 +172,7 @@ public class NpcCyclops : MonoBehaviour {
 					BeHit1timer = 0f;
 				}
 			}
-			if(BeHittemp ==2){
+			if(BeHithand ==2){
 				BeHit2 = true;
 				ADshou2.Play("BeHit1");
 				//移动方式

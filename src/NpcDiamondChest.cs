@@ -8,7 +8,7 @@ using UnityEngine;
 public class NpcDiamondChest : MonoBehaviour
 {
     int HP;
-    float Dead;
+    float Lifetimer;
     public GameObject DiamondChest;
     Animator ADDiamondChest;
     float Deadtimer;
@@ -30,8 +30,7 @@ public class NpcDiamondChest : MonoBehaviour
 
     void Update()
     {
-        // Dead holds the chest's lifetime in seconds, not a death flag.
-        if ((Dead += Time.deltaTime) >= 30f && HP > 0)
+        if ((Lifetimer += Time.deltaTime) >= 30f && HP > 0)
         {
             NPC.NPCdead -= 1;
             Destroy(gameObject);

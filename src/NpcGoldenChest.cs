@@ -7,10 +7,7 @@ using UnityEngine;
 public class NpcGoldenChest : MonoBehaviour
     {
         private int HP;//HP
-        /// <summary>
-        /// Despite the name, this is the lifetime counter for the thirty-second explosion.
-        /// </summary>
-        private float Dead;//消失时间
+        private float Lifetimer;//消失时间
         public GameObject GoldenChest;//NPC
         private Animator ADGoldenChest;//动画
         private float Deadtimer;//死亡时间
@@ -35,7 +32,7 @@ public class NpcGoldenChest : MonoBehaviour
         {
             // Counts from Start whether or not the chest is being hit; at 30 seconds an unopened
             // chest is removed with no gold paid.
-            if ((Dead += Time.deltaTime) >= 30 && HP > 0)
+            if ((Lifetimer += Time.deltaTime) >= 30 && HP > 0)
             {
                 NPC.NPCdead--;
                 Destroy(gameObject);

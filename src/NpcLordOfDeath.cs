@@ -37,7 +37,7 @@ public class NpcLordOfDeath : MonoBehaviour
     public GameObject Q1;//小怨气
     public GameObject Q2;//大怨气
     public GameObject[] Qwz;//怨气位置
-    int temp;//随机值(吟唱随机)
+    int Q2slot;//随机值(吟唱随机)
     public static bool HaveQ;//有怨气
     public GameObject YCbaozha;//吟唱爆炸
 
@@ -150,12 +150,12 @@ public class NpcLordOfDeath : MonoBehaviour
             }
 
         }
-        if (YC == false&&HP>0)//载入temp
+        if (YC == false&&HP>0)//载入Q2slot
         {
-            // temp is re-rolled every frame outside the channel, so the channel uses the value
+            // Q2slot is re-rolled every frame outside the channel, so the channel uses the value
             // from the last frame before YC turned true. The values 1 to 4 choose which Qwz slot
             // gets the large spirit Q2, so Qwz needs at least four entries.
-            temp = Random.Range(1, 5);//1,2,3,4 随机数范围 左闭右开
+            Q2slot = Random.Range(1, 5);//1,2,3,4 随机数范围 左闭右开
         }
 
         if (YC == true&&HP>0)
@@ -168,7 +168,7 @@ public class NpcLordOfDeath : MonoBehaviour
             // Spirits spawn only while the static HaveQ is false. This class sets it true and
             // clears it only in Start, so later channels spawn nothing unless it is reset outside
             // this class.
-            if (temp == 1 && HaveQ == false)
+            if (Q2slot == 1 && HaveQ == false)
             {
                 Instantiate(YCbaozha, this.transform.position, this.transform.rotation);
                 Instantiate(Q2, Qwz[0].transform.position, Q2.transform.rotation);
@@ -177,7 +177,7 @@ public class NpcLordOfDeath : MonoBehaviour
                 Instantiate(Q1, Qwz[3].transform.position, Q1.transform.rotation);
                 HaveQ = true;
             }
-            if (temp == 2 && HaveQ == false)
+            if (Q2slot == 2 && HaveQ == false)
             {
                 Instantiate(YCbaozha, this.transform.position, this.transform.rotation);
                 Instantiate(Q1, Qwz[0].transform.position, Q1.transform.rotation);
@@ -186,7 +186,7 @@ public class NpcLordOfDeath : MonoBehaviour
                 Instantiate(Q1, Qwz[3].transform.position, Q1.transform.rotation);
                 HaveQ = true;
             }
-            if (temp == 3 && HaveQ == false)
+            if (Q2slot == 3 && HaveQ == false)
             {
                 Instantiate(YCbaozha, this.transform.position, this.transform.rotation);
                 Instantiate(Q1, Qwz[0].transform.position, Q1.transform.rotation);
@@ -195,7 +195,7 @@ public class NpcLordOfDeath : MonoBehaviour
                 Instantiate(Q1, Qwz[3].transform.position, Q1.transform.rotation);
                 HaveQ = true;
             }
-            if (temp == 4 && HaveQ == false)
+            if (Q2slot == 4 && HaveQ == false)
             {
                 Instantiate(YCbaozha, this.transform.position, this.transform.rotation);
                 Instantiate(Q1, Qwz[0].transform.position, Q1.transform.rotation);

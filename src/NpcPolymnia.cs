@@ -27,7 +27,7 @@ public class NpcPolymnia : MonoBehaviour {
     public GameObject SBstart ;
     public GameObject zhen ;
     public GameObject[] Hitdian ;
-    private int temp ;
+    private int Hitslot ;
     // Use this for initialization
     void Start () {
         Game.NpcName = "[英雄] 圣歌女神";
@@ -69,9 +69,9 @@ public class NpcPolymnia : MonoBehaviour {
         {
             // The integer Range(0, 3) gives 0..2, so Hitdian needs at least three entries or this
             // throws.
-            temp = Random.Range(0, 3);
+            Hitslot = Random.Range(0, 3);
             ADPolymnia.Play("Hit");
-            Instantiate(SBstart, Hitdian[temp].transform.position, Hitdian[temp].transform.rotation);
+            Instantiate(SBstart, Hitdian[Hitslot].transform.position, Hitdian[Hitslot].transform.rotation);
             // zhen spawns at the prefab's own stored transform, not at the boss.
             Instantiate(zhen, zhen.transform.position, zhen.transform.rotation);
             HitCd = 0;

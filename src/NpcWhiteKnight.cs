@@ -34,7 +34,7 @@ public class NpcWhiteKnight : MonoBehaviour
     public GameObject JN2jz;
     public GameObject JN3jz;
 
-    int temp;
+    int Mode;
 
     bool Fireing = false;
 
@@ -122,7 +122,7 @@ public class NpcWhiteKnight : MonoBehaviour
         }
 
         //模式1剑气
-        if (Fireing == false && Zhaning == false && ZKing == false && HP > 0 && temp == 1)
+        if (Fireing == false && Zhaning == false && ZKing == false && HP > 0 && Mode == 1)
         {
             Hiting1 = true;
             ADWhiteKnight.Play("Hit1");
@@ -175,7 +175,7 @@ public class NpcWhiteKnight : MonoBehaviour
         }
 
         //模式2砸击
-        if (Fireing == false && Zhaning == false && HP > 0 && temp == 2)
+        if (Fireing == false && Zhaning == false && HP > 0 && Mode == 2)
         {
             Hiting2 = true;
             //移动
@@ -202,14 +202,14 @@ public class NpcWhiteKnight : MonoBehaviour
                 Instantiate(ZJtx, Zhandian.transform.position, Zhandian.transform.rotation);
             }
         }
-        // Rising only happens after LZBehit has run out. Clearing temp stops the descent block
+        // Rising only happens after LZBehit has run out. Clearing Mode stops the descent block
         // above from pulling the knight back down.
         if (Zhaning == false && Back == true && Hiting2 && HP > 0 && ZKing == false)
         {
             CbBehit.CbifBehit = false;
             ShakeCamera.Zhendong = false;
             ADWhiteKnight.Play("Back");
-            temp = 0;
+            Mode = 0;
             // Climbs back at 10 units per second, and the return to idle waits for the exact
             // height 2.5.
             transform.position = new Vector3(transform.position.x, Mathf.MoveTowards(transform.position.y, 2.5f, Time.deltaTime * 10), transform.position.z);
@@ -239,12 +239,12 @@ public class NpcWhiteKnight : MonoBehaviour
             {
                 ZKing = false;
                 ZKtimer = 0;
-                // The integer upper bound is exclusive, so temp is always 1 or 2.
-                temp = Random.Range(1, 3);
+                // The integer upper bound is exclusive, so Mode is always 1 or 2.
+                Mode = Random.Range(1, 3);
             }
         }
 
-        Debug.Log("模式转换" + temp);
+        Debug.Log("模式转换" + Mode);
         Debug.Log("NPCHP" + HP);
 
     }

@@ -9,7 +9,6 @@ public class Snowball : MonoBehaviour
     public int HP;
     private int ATK;
     private int ZouweiRD;
-    private int temp;
     private float Zouwei;
     private float ZouweiTimer;
     private int Gj;
@@ -30,10 +29,10 @@ public class Snowball : MonoBehaviour
         // level 2 is 30 + 30*2 = 90.
         HP = 10 + 10 * Game.level * Game.level;
         ATK = 30 + 30 * Game.level;
-        // Integer Range excludes the upper bound, so temp is 0, 1 or 2. Only 1 starts the drift to
-        // the right, a 1-in-3 chance.
-        temp = Random.Range(0, 3);
-        if (temp == 1) { Zouwei = 1.5f; }
+        // Integer Range excludes the upper bound, so ZouweiRD is 0, 1 or 2. Only 1 starts the drift
+        // to the right, a 1-in-3 chance.
+        ZouweiRD = Random.Range(0, 3);
+        if (ZouweiRD == 1) { Zouwei = 1.5f; }
         else { Zouwei = -1.5f; }
     }
 

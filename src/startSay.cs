@@ -3,7 +3,7 @@ using UnityEngine;
 public class startSay : MonoBehaviour {
 	public UILabel Say;
 	private float timer;
-	private float timer2;
+	private float Loadtimer;
 	private bool on;
 	public UILabel loading;
 	public UISprite baidi;
@@ -41,7 +41,7 @@ public class startSay : MonoBehaviour {
 		}
 		// A tap loads the scene three seconds later, giving the fade time to play.
 		if (on) {
-			if((timer2+=Time.deltaTime)>=3f){
+			if((Loadtimer+=Time.deltaTime)>=3f){
 				Application.LoadLevel("playing");
 			}
 		}

@@ -64,7 +64,7 @@ public class MonsterTests
             if (t == typeof(NpcCyclops))
             {
                 NpcCyclops.Wait = false;
-                World.SetField(m, "temp", 2);
+                World.SetField(m, "Mode", 2);
             }
             int before = Player.Hp;
             for (int i = 0; i < 2000 && Player.Hp == before; i++) Frames.Play();

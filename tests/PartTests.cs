@@ -137,18 +137,18 @@ public class PartTests
         World.Reset();
         NpcCyclops cyclops = World.Battle<NpcCyclops>();
         NpcCyclops.Wait = false;
-        World.SetField(cyclops, "temp", 2);
+        World.SetField(cyclops, "Mode", 2);
         World.Wait(0.1f);
         cyclops = Again(cyclops);
         NpcCyclops.Wait = false;
-        World.SetField(cyclops, "temp", 1);
+        World.SetField(cyclops, "Mode", 1);
         World.Wait(0.1f);
         Assert.True(NpcCyclops.BeHit1 || NpcCyclops.BeHit2, "the Cyclops holds out a hand");
 
         World.Reset();
         NpcWhiteKnight knight = World.Battle<NpcWhiteKnight>();
         World.SetField(knight, "ZKing", false);
-        World.SetField(knight, "temp", 1);
+        World.SetField(knight, "Mode", 1);
         World.Wait(0.1f);
         knight = Again(knight);
         World.Touch("HitPt", knight.transform.position);
@@ -301,7 +301,7 @@ public class PartTests
     {
         while (!NpcLordOfDeath.YC)
         {
-            World.SetField(lord, "temp", slot);
+            World.SetField(lord, "Q2slot", slot);
             Frames.Play();
         }
         World.Wait(0.02f);
