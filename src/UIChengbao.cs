@@ -44,7 +44,7 @@ public class UIChengbao : MonoBehaviour {
     }
     
 	void OnClick () {
-        Chengbao.gameObject.transform.position = new Vector3(0, 0, 0);
+        Chengbao.gameObject.transform.position = Vector3.zero;
         Chengbao.GetComponent<TweenAlpha>().PlayForward();
         Chengbao.GetComponent<TweenScale>().PlayForward();
         on = true;

@@ -20,7 +20,7 @@ public class UIGameover : MonoBehaviour {
         // rechecked every frame.
         if (Player.gameover)
         {
-            transform.position = new Vector3(0, 0, 0);
+            transform.position = Vector3.zero;
             // Every 3 seconds of game over, the restart tweens are triggered again and the timer
             // restarts.
             if((timer+=Time.deltaTime)>=3f)

@@ -32,7 +32,7 @@ public class UIShop : MonoBehaviour {
 	}
 
 	void OnClick () {
-		Shop.gameObject.transform.position = new Vector3 (0, 0, 0);
+		Shop.gameObject.transform.position = Vector3.zero;
 		Shop.GetComponent<TweenAlpha> ().PlayForward ();
 		Shop.GetComponent<TweenScale> ().PlayForward ();
         on = true;
